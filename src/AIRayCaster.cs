@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class AIRayCaster : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		// Casts 10 units along world +Z from this position every frame.
+		Vector3 forward = new Vector3(0,0,5);
+
+		RaycastHit[] hits;
+		Vector3 forward2 = new Vector3(0,0,5);
+		hits = Physics.RaycastAll(this.transform.position, forward2, 10);
+	}
+}
