@@ -161,7 +161,7 @@ namespace UnityEngine
 		public static void print(object message) { Debug.Log(message); }
 	}
 
-	public enum Space { World, Self }
+	public enum Space { World }
 
 	public sealed class Transform : Component
 	{
@@ -205,7 +205,6 @@ namespace UnityEngine
 			set { localRotation = parentTransform == null ? value : parentTransform.rotation.Inverse() * value; }
 		}
 
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 forward { get { return rotation * new Vector3(0, 0, 1); } }
 
@@ -219,10 +218,7 @@ namespace UnityEngine
 
 		public void Rotate(float x, float y, float z) { localRotation = localRotation * Quaternion.Euler(x, y, z); }
 
-		public void Translate(Vector3 v, Space space)
-		{
-			if (space == Space.World) position = position + v;
-			else position = position + rotation * v;
-		}
+		// Moves by v in world space, the only space the scripts use.
+		public void Translate(Vector3 v, Space space) { position = position + v; }
 	}
 }
