@@ -103,6 +103,7 @@ public class AIPathFinder : MonoBehaviour {
 					
 					nextwaypointposition2 *= movementspeed;
 					
+					mummymovement.inputMoveDirection = nextwaypointposition2;
 					foundpath = false;
 				}
 				else {

@@ -28,6 +28,10 @@ public static class Play {
 		return printed;
 	}
 
+	public static string Printed () {
+		return output.ToString();
+	}
+
 	// The object stands within 0.05 of where it is expected.
 	public static void Near (Vector3 expected, string name) {
 		Vector3 at = Find(name).transform.position;

@@ -1,0 +1,117 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Jobs 9 to 11: enemies, path finding, spawners.
+public class EnemyTests {
+
+	static void Stand (float x, float z) {
+		Play.Find("Octave").transform.position = new Vector3(x, 1, z);
+	}
+
+	static Enemy1 Fat () {
+		return Play.Get<Enemy1>("EnemyFat");
+	}
+
+	static int Count (string name) {
+		return GameObject.FindGameObjectsWithTag("Enemy").Count(e => e.name == name);
+	}
+
+	[Fact]
+	public void EnemiesAggroChaseHitEnrageTheirLinksGiveUpAndDie () {
+		Play.Start("Level_1");
+		Play.Run("*50");
+		Assert.Equal(new Vector3(-20, 1, 10), Play.Find("EnemyFat").transform.position);
+		Assert.True(Play.Find("EnemyFat").transform.Find("Model").animation.IsPlaying("Idle"));
+		Stand(-20, 3);
+		string attack = Play.Run("*120");
+		Assert.Contains("audio: Main Camera EnemyAttack", attack);
+		Assert.Equal(90, Play.Get<OctaveStatus>("Octave").HP);
+		Assert.Equal(1000, Play.Get<Enemy1>("RangedEnemy").aggroradius);
+		Stand(20, -15);
+		Play.Run("*20");
+		Assert.True(Play.Find("EnemyFat").transform.Find("Model").animation.IsPlaying("WalkCast"));
+		Play.Run("*300");
+		Assert.Equal(8, Fat().aggroradius);
+		Stand(60, -15);
+		Vector3 stopped = Play.Find("EnemyFat").transform.position;
+		Play.Run("*20");
+		Assert.True((Play.Find("EnemyFat").transform.position - stopped).magnitude < 0.2f);
+		Fat().Damage(30);
+		Assert.Equal(70, Fat().HP);
+		Fat().Damage(70);
+		Play.Run("");
+		Assert.Contains("audio: Main Camera EnemyHit\naudio: Main Camera EnemyDeath", Play.Printed());
+		Assert.Null(Play.Find("EnemyFat"));
+	}
+
+	[Fact]
+	public void RangedShotsFlyAndHurtOctave () {
+		Play.Start("Level_1");
+		Play.Run("");
+		Stand(14, 7);
+		string shot = Play.Run("*100");
+		Assert.Contains("log: Triggered with Octave", shot);
+		Assert.Contains("audio: ExplosionSound(Clone) Explosion", shot);
+		Assert.Equal(90, Play.Get<OctaveStatus>("Octave").HP);
+	}
+
+	[Fact]
+	public void FarEnemiesStopThinkingAndShowingUntilOctaveComesBack () {
+		Play.Start("Level_1");
+		Play.Run("");
+		Stand(0, -80);
+		Play.Run("*30");
+		Assert.False(Fat().enabled);
+		Assert.False(Play.Find("EnemyFat").GetComponentInChildren<SkinnedMeshRenderer>().enabled);
+		Stand(0, 0);
+		Play.Run("*30");
+		Assert.True(Fat().enabled);
+		Assert.True(Play.Find("EnemyFat").GetComponentInChildren<SkinnedMeshRenderer>().enabled);
+	}
+
+	[Fact]
+	public void EnemiesWalkRoundTheWallAlongTheWaypointsAndStraightWhenTheLineIsClear () {
+		Play.Start("Level_1");
+		Play.Run("");
+		Stand(-6, 10);
+		Fat().aggroradius = 30;
+		Play.Get<AIPathFinder>("EnemyFat").updatepathtime = 5;
+		float nearest = 99, lowest = 99;
+		for (int i = 0; i < 300; i++) {
+			Play.Run("");
+			Vector3 at = Play.Find("EnemyFat").transform.position;
+			nearest = Mathf.Min(nearest, (at - Play.Find("Waypoint1").transform.position).magnitude);
+			lowest = Mathf.Min(lowest, at.z);
+		}
+		Assert.True(nearest < 1.1f && lowest > 2.5f, nearest + " " + lowest);
+		Assert.True(Play.Get<OctaveStatus>("Octave").HP < 100);
+		Play.Start("Level_1");
+		Play.Run("");
+		Stand(-20, 3);
+		Play.Run("*20");
+		Assert.Equal(-20, Play.Find("EnemyFat").transform.position.x, 2);
+		Assert.True(Play.Find("EnemyFat").transform.position.z < 8);
+	}
+
+	[Fact]
+	public void SpawnersKeepTheirSlotsFilledOneSpawnATick () {
+		Play.Start("Level_3");
+		Play.Run("*180");
+		Assert.Equal(3, GameObject.FindGameObjectsWithTag("Untagged").Count(g => g.name == "Sphere(Clone)"));
+		Play.Run("*340");
+		Assert.Equal(1, Count("EnemyTrampie(Clone)"));
+		Play.Run("*500");
+		Assert.Equal(1, Count("EnemyTrampie(Clone)"));
+		Play.Get<GiantClockMobSpawner>("GiantClockMobSpawner").enabled = true;
+		Play.Run("*150");
+		Assert.Equal(2, Count("EnemyTrampie(Clone)"));
+		Play.Run("*150");
+		Assert.Equal(3, Count("EnemyTrampie(Clone)"));
+		Play.Run("*300");
+		Assert.Equal(3, Count("EnemyTrampie(Clone)"));
+		Object.Destroy(GameObject.FindGameObjectsWithTag("Enemy").Last());
+		Play.Run("*300");
+		Assert.Equal(3, Count("EnemyTrampie(Clone)"));
+	}
+}
