@@ -114,4 +114,74 @@ public class EnemyTests {
 		Play.Run("*300");
 		Assert.Equal(3, Count("EnemyTrampie(Clone)"));
 	}
+
+	[Fact]
+	public void APetrifiedEnemyNeitherAttacksNorChasesAndItsEffectIsNotExtended () {
+		Play.Start("Level_1");
+		Play.Run("");
+		Fat().AddStatusEffect("Petrify", 1);
+		Stand(-20, 9);
+		Play.Run("*25");
+		Fat().AddStatusEffect("Petrify", 5);
+		Play.Run("*24");
+		Assert.Equal(new Vector3(-20, 1, 10), Play.Find("EnemyFat").transform.position);
+		Assert.Equal(100, Play.Get<OctaveStatus>("Octave").HP);
+		Play.Run("*10");
+		Assert.False(Fat().IsEnemyPetrified());
+		Assert.Null(Play.Find("EnemyFat").transform.Find("PetrifyIcon(Clone)"));
+	}
+
+	[Fact]
+	public void ZeroDamageNeitherShattersNorWakesAnEnemy () {
+		Play.Start("Level_1");
+		Play.Run("");
+		Fat().AddStatusEffect("Petrify", 5);
+		Fat().AddStatusEffect("Lullaby", 5);
+		Fat().Damage(0);
+		Play.Run("");
+		Assert.True(Fat().IsEnemyPetrified() && Fat().CheckForStatusEffect("Lullaby"));
+		Fat().Damage(1);
+		Play.Run("");
+		Assert.Null(Play.Find("EnemyFat"));
+		Enemy1 ranged = Play.Get<Enemy1>("RangedEnemy");
+		ranged.AddStatusEffect("Lullaby", 5);
+		ranged.Damage(5);
+		Assert.False(ranged.CheckForStatusEffect("Lullaby"));
+	}
+
+	[Fact]
+	public void ASecondRageKeepsTheSavedRadiiWhichComeBackWhenItEnds () {
+		Play.Start("Level_1");
+		Play.Run("");
+		Fat().AggroForSeconds(1);
+		Fat().AggroForSeconds(1);
+		Assert.Equal(8, Fat().tempaggroradius);
+		Assert.Equal(20, Fat().tempgiveupchasingradius);
+		Stand(20, -20);
+		Play.Run("*60");
+		Assert.Equal(8, Fat().aggroradius);
+		Assert.Equal(20, Fat().giveupchasingradius);
+	}
+
+	[Fact]
+	public void NoReachableWaypointGivesAnEmptyPath () {
+		Play.Start("Level_1");
+		Play.Run("");
+		Stand(-6, 10);
+		WaypointManager manager = Play.Get<WaypointManager>("WaypointManager");
+		Assert.NotEmpty(manager.GetPath(new Vector3(-20, 1, 10), new Vector3(-6, 1, 10)));
+		Assert.Empty(manager.GetPath(new Vector3(0, -10, 0), new Vector3(-6, 1, 10)));
+	}
+
+	[Fact]
+	public void SpawnersFillFiveSlotsAtMost () {
+		Play.Start("Level_2");
+		Play.Run("", "Mouse0", "");
+		BoredGuestOfHonorMobSpawner spawner = Play.Get<BoredGuestOfHonorMobSpawner>("BoredGuestOfHonorMobSpawner");
+		spawner.enemiesfromthisspawner = 7;
+		spawner.spawnrate = 0.2f;
+		spawner.enabled = true;
+		Play.Run("*150");
+		Assert.Equal(5, Count("EnemyTrampie(Clone)"));
+	}
 }

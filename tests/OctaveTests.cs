@@ -154,4 +154,79 @@ public class OctaveTests {
 		Assert.Equal(4, motor.movement.maxFallSpeed);
 		Assert.True(Play.Find("FinaleFeet").particleEmitter.emit);
 	}
+
+	[Fact]
+	public void CombosMatchOnlyTheSameNotesInTheSameOrder () {
+		Combo shield = new Combo("Shield", new System.Collections.Generic.List<Node> { Node.C, Node.C }, true);
+		Assert.True(shield.CombosAreEqual(new System.Collections.Generic.List<Node> { Node.C, Node.C }));
+		Assert.False(shield.CombosAreEqual(new System.Collections.Generic.List<Node> { Node.C, Node.C, Node.C }));
+		Combo petrify = new Combo("Petrify", new System.Collections.Generic.List<Node> { Node.D, Node.F }, true);
+		Assert.False(petrify.CombosAreEqual(new System.Collections.Generic.List<Node> { Node.F, Node.D }));
+	}
+
+	[Fact]
+	public void CooldownsHoldThroughTheirLastInstantAndCountWholeSecondsUp () {
+		Play.Start("Level_1");
+		Play.Run("");
+		Stand(-40, 0);
+		Play.Run("*10", "Mouse0");
+		RecitalCombat combat = Play.Get<RecitalCombat>("RecitalStart");
+		float cast = Time.time, again = Time.time + 0.02f + 0.02f;
+		combat.simplespellcooldown = again - cast;
+		Assert.Equal(again, cast + combat.simplespellcooldown);
+		Assert.DoesNotContain("Spawning spell", Play.Run("", "Mouse0"));
+		Assert.Contains("Spawning spell:Simple Spell", Play.Run("", "Mouse0"));
+		Play.Get<RecitalCombat>("RecitalStart").LearnCombo("Lullaby");
+		Play.Run("NodeC", "NodeF", "NodeD", "NodeC", "Mouse0", "*135");
+		Assert.Equal(3, combat.GetCooldownForSpell("Lullaby"));
+		Play.Run("*150");
+		Assert.Equal(0, combat.GetCooldownForSpell("Lullaby"));
+	}
+
+	[Fact]
+	public void ShieldNotesAreSpentOneByOneEndWithTheLastAndExpire () {
+		Play.Start("Level_1");
+		Play.Run("");
+		OctaveStatus status = Play.Get<OctaveStatus>("Octave");
+		status.NewNoteShield(20);
+		for (int i = 0; i < 4; i++) {
+			Assert.True(status.CanDeflectWithNote());
+			status.ConsumeNote();
+		}
+		Assert.False(status.CanDeflectWithNote() || status.gotshieldnotes);
+		status.ConsumeNote();
+		Assert.Contains("error: Tried to use note shield that wasn't there", Play.Printed());
+		status.NewNoteShield(1);
+		Play.Run("*45");
+		Assert.Equal(4, status.GetAmountOfNotes());
+		Play.Run("*10");
+		Assert.Equal(0, status.GetAmountOfNotes());
+	}
+
+	[Fact]
+	public void TheFloatSpellRestoresTheMotorWhenItEnds () {
+		Play.Start("Level_1");
+		Play.Run("");
+		Play.Get<OctaveStatus>("Octave").NewFloatSpell();
+		Play.Run("*250");
+		Assert.InRange(Play.Find("FinaleFeet").particleEmitter.maxSize, 0.49f, 0.51f);
+		Play.Run("*260");
+		CharacterMotor motor = Play.Get<CharacterMotor>("Octave");
+		Assert.Equal(1, motor.jumping.baseHeight);
+		Assert.Equal(20, motor.movement.maxFallSpeed);
+		Assert.False(Play.Find("FinaleFeet").particleEmitter.emit);
+	}
+
+	[Fact]
+	public void HealingNeverRevivesAndStopsAtMaxHP () {
+		Play.Start("Level_1");
+		Play.Run("");
+		OctaveStatus status = Play.Get<OctaveStatus>("Octave");
+		status.HP = 98;
+		Play.Run("*250");
+		Assert.Equal(100, status.HP);
+		status.Damage(100);
+		Play.Run("*140");
+		Assert.Equal(0, status.HP);
+	}
 }

@@ -120,4 +120,39 @@ public class StartAndProgressTests {
 		Assert.DoesNotContain("scene:", Play.Run("*340"));
 		Assert.Contains("scene: StartMenu", Play.Run("*20"));
 	}
+
+	[Fact]
+	public void CarriedOverSpellsReplaceTheNextLevelsDefaults () {
+		Play.Start("Level_2");
+		Play.Run("", "Mouse0", "");
+		Assert.Contains("scene: Level_3", Play.Run("LeftShift I"));
+		Play.Run("");
+		Assert.False(Learnt("Petrify"));
+	}
+
+	[Fact]
+	public void OnlyTheFirstDeathOrCompletionCallSetsTheTime () {
+		Play.Start("Level_1");
+		Play.Run("");
+		Play.Get<LevelLoader>("LevelLoader").OctaveDied();
+		Play.Run("*100");
+		Play.Get<LevelLoader>("LevelLoader").OctaveDied();
+		Assert.Contains("scene: Level_1", Play.Run("*60"));
+		Play.Run("");
+		Play.Get<LevelLoader>("LevelLoader").CompletedLevel();
+		Play.Run("*100");
+		Play.Get<LevelLoader>("LevelLoader").CompletedLevel();
+		Assert.Contains("scene: Level_2", Play.Run("*60"));
+	}
+
+	[Fact]
+	public void ProceedingRunsLevel1To4ThenCreditsAndStops () {
+		Play.Start("Level_1");
+		Play.Run("");
+		foreach (string next in new[] { "Level_2", "Level_3", "Level_4", "Credits" }) {
+			Assert.Contains("scene: " + next, Play.Run("LeftShift I"));
+			Play.Run("");
+		}
+		Assert.DoesNotContain("scene:", Play.Run("LeftShift I", "*10"));
+	}
 }
