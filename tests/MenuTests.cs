@@ -134,4 +134,50 @@ public class MenuTests {
 		Play.Run("*300");
 		Assert.Equal(1, Play.Find("Daylight Water").transform.position.y, 1);
 	}
+
+	[Fact]
+	public void EscapeAndTabActOnlyAtFullSpeedOrPaused () {
+		Play.Start("Level_1");
+		Play.Run("");
+		Play.Get<KeyListener>("RepertoirGUI").enabled = true;
+		Time.timeScale = 0.5f;
+		Play.Run("Escape", "", "Tab", "");
+		Assert.Equal(0.5f, Time.timeScale);
+		Assert.Null(Play.Find("InGameMenuPrimary"));
+		Assert.Null(Play.Find("MenuDissonance"));
+	}
+
+	[Fact]
+	public void AfterTheEndNotesheetAClickClosesATutorialWithoutResuming () {
+		Play.Start("Level_1");
+		Play.Run("");
+		Tutorial tutorial = Play.Get<Tutorial>("Tutorial");
+		tutorial.PickedNote = true;
+		tutorial.Tutpop(tutorial.note);
+		Play.Run("Mouse0", "");
+		Assert.False(tutorial.tutorialRunning);
+		Assert.Equal(0, Time.timeScale);
+	}
+
+	[Fact]
+	public void AnUnknownSongRestartsTheCurrentOne () {
+		Play.Start("Level_4");
+		Play.Run("");
+		Play.Get<BackgroundMusicManager>("BackgroundMusicManager").PlaySound("nothing");
+		Assert.EndsWith("audio: BackgroundMusicManager Level4Music\n", Play.Printed());
+	}
+
+	[Fact]
+	public void PianoKeysSoundAtMostOncePerInterval () {
+		Play.Start("Level_3");
+		Play.Run("");
+		string sounds = "";
+		for (int i = 0; i < 4; i++) {
+			Stand(20, 30);
+			Play.Run("*10");
+			Stand(14, 30);
+			sounds += Play.Run("*10");
+		}
+		Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(sounds, "audio: KeyboardKeyC PianoC").Count);
+	}
 }

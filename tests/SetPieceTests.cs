@@ -184,4 +184,79 @@ public class SetPieceTests {
 		Assert.Null(Play.Find("Notesheet"));
 		Assert.Contains("screen: texture TutorialRecital", Play.Run("screen"));
 	}
+
+	[Fact]
+	public void TheClockThrowsTheSmallHandWhenBothAreReady () {
+		Play.Start("Level_3");
+		Play.Run("");
+		GiantClock clock = Play.Get<GiantClock>("GiantClock");
+		clock.bighandcooldown = clock.smallhandcooldown;
+		clock.attackrange = 200;
+		for (int i = 0; i < 300 && Play.Find("GiantClockSmallHand(Clone)") == null; i++) {
+			Play.Run("");
+		}
+		Assert.Null(Play.Find("GiantClockBigHand(Clone)"));
+		Play.Run("");
+		Assert.NotNull(Play.Find("GiantClockBigHand(Clone)"));
+	}
+
+	[Fact]
+	public void AWarningCircleHurtsOnlyInsideItsRadius () {
+		Play.Start("Level_3");
+		Play.Run("*10");
+		GiantClock clock = Play.Get<GiantClock>("GiantClock");
+		foreach (float x in new[] { 3, 2.5f }) {
+			Vector3 at = Play.Find("Octave").transform.position + new Vector3(x, 0, 0);
+			Object.Instantiate(clock.bighandwarningcircle, at, Quaternion.identity);
+			Object.Instantiate(clock.bighand, at, Quaternion.identity);
+			Play.Run("", "");
+		}
+		Assert.Equal(80, Play.Get<OctaveStatus>("Octave").HP);
+	}
+
+	[Fact]
+	public void TheGuestsMouthOpensFor3SecondsEvery8 () {
+		Play.Start("Level_2");
+		Play.Run("", "Mouse0", "");
+		Stand(0, 65);
+		Play.Run("");
+		Stand(0, 20);
+		ParticleEmitter particles = Play.Find("BoredGuestOfHonorParticles").particleEmitter;
+		Play.Run("*245");
+		Assert.False(particles.emit);
+		Play.Run("*10");
+		Assert.True(particles.emit);
+		Play.Run("*140");
+		Assert.True(particles.emit);
+		Play.Run("*10");
+		Assert.False(particles.emit);
+		Play.Run("*240");
+		Assert.False(particles.emit);
+		Play.Run("*10");
+		Assert.True(particles.emit);
+	}
+
+	[Fact]
+	public void AWrongBarrierKeyRestartsTheSequenceAndIsNotCountedAgain () {
+		Play.Start("Level_1");
+		Play.Run("");
+		Stand(0, 38);
+		Play.Run("3", "", "1", "", "2", "");
+		Assert.Contains("DoorOpens", Play.Run("3", "", "4", "", "3", "", "3", "", "4", "", "1", "", ""));
+		Assert.Null(Play.Find("DoorCollider"));
+	}
+
+	[Fact]
+	public void RepeatingTheFirstPianoKeyKeepsTheSongGoing () {
+		Play.Start("Level_3");
+		Play.Run("");
+		string song = "";
+		foreach (float[] key in new[] { new float[] { 14, 30 }, new float[] { 14, 30 }, new float[] { 23, 36 }, new float[] { 17, 36 }, new float[] { 26, 30 }, new float[] { 20, 24 } }) {
+			Stand(20, 30);
+			Play.Run("");
+			Stand(key[0], key[1]);
+			song += Play.Run("");
+		}
+		Assert.Contains("audio: PuzzleDoorOpensSound(Clone) PuzzleDoorOpens", song);
+	}
 }
