@@ -5,10 +5,6 @@ using Xunit;
 // Jobs 9 to 11: enemies, path finding, spawners.
 public class EnemyTests {
 
-	static void Stand (float x, float z) {
-		Play.Find("Octave").transform.position = new Vector3(x, 1, z);
-	}
-
 	static Enemy1 Fat () {
 		return Play.Get<Enemy1>("EnemyFat");
 	}
@@ -23,17 +19,17 @@ public class EnemyTests {
 		Play.Run("*50");
 		Assert.Equal(new Vector3(-20, 1, 10), Play.Find("EnemyFat").transform.position);
 		Assert.True(Play.Find("EnemyFat").transform.Find("Model").animation.IsPlaying("Idle"));
-		Stand(-20, 3);
+		Play.Stand(-20, 3);
 		string attack = Play.Run("*120");
 		Assert.Contains("audio: Main Camera EnemyAttack", attack);
 		Assert.Equal(90, Play.Get<OctaveStatus>("Octave").HP);
 		Assert.Equal(1000, Play.Get<Enemy1>("RangedEnemy").aggroradius);
-		Stand(20, -15);
+		Play.Stand(20, -15);
 		Play.Run("*20");
 		Assert.True(Play.Find("EnemyFat").transform.Find("Model").animation.IsPlaying("WalkCast"));
 		Play.Run("*300");
 		Assert.Equal(8, Fat().aggroradius);
-		Stand(60, -15);
+		Play.Stand(60, -15);
 		Vector3 stopped = Play.Find("EnemyFat").transform.position;
 		Play.Run("*20");
 		Assert.True((Play.Find("EnemyFat").transform.position - stopped).magnitude < 0.2f);
@@ -49,7 +45,7 @@ public class EnemyTests {
 	public void RangedShotsFlyAndHurtOctave () {
 		Play.Start("Level_1");
 		Play.Run("");
-		Stand(14, 7);
+		Play.Stand(14, 7);
 		string shot = Play.Run("*100");
 		Assert.Contains("log: Triggered with Octave", shot);
 		Assert.Contains("audio: ExplosionSound(Clone) Explosion", shot);
@@ -60,11 +56,11 @@ public class EnemyTests {
 	public void FarEnemiesStopThinkingAndShowingUntilOctaveComesBack () {
 		Play.Start("Level_1");
 		Play.Run("");
-		Stand(0, -80);
+		Play.Stand(0, -80);
 		Play.Run("*30");
 		Assert.False(Fat().enabled);
 		Assert.False(Play.Find("EnemyFat").GetComponentInChildren<SkinnedMeshRenderer>().enabled);
-		Stand(0, 0);
+		Play.Stand(0, 0);
 		Play.Run("*30");
 		Assert.True(Fat().enabled);
 		Assert.True(Play.Find("EnemyFat").GetComponentInChildren<SkinnedMeshRenderer>().enabled);
@@ -74,7 +70,7 @@ public class EnemyTests {
 	public void EnemiesWalkRoundTheWallAlongTheWaypointsAndStraightWhenTheLineIsClear () {
 		Play.Start("Level_1");
 		Play.Run("");
-		Stand(-6, 10);
+		Play.Stand(-6, 10);
 		Fat().aggroradius = 30;
 		Play.Get<AIPathFinder>("EnemyFat").updatepathtime = 5;
 		float nearest = 99, lowest = 99;
@@ -88,7 +84,7 @@ public class EnemyTests {
 		Assert.True(Play.Get<OctaveStatus>("Octave").HP < 100);
 		Play.Start("Level_1");
 		Play.Run("");
-		Stand(-20, 3);
+		Play.Stand(-20, 3);
 		Play.Run("*20");
 		Assert.Equal(-20, Play.Find("EnemyFat").transform.position.x, 2);
 		Assert.True(Play.Find("EnemyFat").transform.position.z < 8);
@@ -120,7 +116,7 @@ public class EnemyTests {
 		Play.Start("Level_1");
 		Play.Run("");
 		Fat().AddStatusEffect("Petrify", 1);
-		Stand(-20, 9);
+		Play.Stand(-20, 9);
 		Play.Run("*25");
 		Fat().AddStatusEffect("Petrify", 5);
 		Play.Run("*24");
@@ -157,7 +153,7 @@ public class EnemyTests {
 		Fat().AggroForSeconds(1);
 		Assert.Equal(8, Fat().tempaggroradius);
 		Assert.Equal(20, Fat().tempgiveupchasingradius);
-		Stand(20, -20);
+		Play.Stand(20, -20);
 		Play.Run("*60");
 		Assert.Equal(8, Fat().aggroradius);
 		Assert.Equal(20, Fat().giveupchasingradius);
@@ -167,7 +163,7 @@ public class EnemyTests {
 	public void NoReachableWaypointGivesAnEmptyPath () {
 		Play.Start("Level_1");
 		Play.Run("");
-		Stand(-6, 10);
+		Play.Stand(-6, 10);
 		WaypointManager manager = Play.Get<WaypointManager>("WaypointManager");
 		Assert.NotEmpty(manager.GetPath(new Vector3(-20, 1, 10), new Vector3(-6, 1, 10)));
 		Assert.Empty(manager.GetPath(new Vector3(0, -10, 0), new Vector3(-6, 1, 10)));

@@ -4,10 +4,6 @@ using Xunit;
 // Jobs 16 to 18: pause and menus, tutorial pop-ups, sound and scenery.
 public class MenuTests {
 
-	static void Stand (float x, float z) {
-		Play.Find("Octave").transform.position = new Vector3(x, 1, z);
-	}
-
 	const string Resume = "at=700,350 Mouse0", Letter = "at=700,500 Mouse0", Back = "at=700,870 Mouse0", Leave = "at=700,660 Mouse0";
 	const string Next = "at=1080,930 Mouse0", Close = "at=300,930 Mouse0";
 
@@ -42,9 +38,9 @@ public class MenuTests {
 		Play.Run("");
 		Play.Run("Tab", "");
 		Assert.Equal(1, Time.timeScale);
-		Stand(0, 24);
+		Play.Stand(0, 24);
 		Play.Run("*50", "Mouse0", "*30", "Mouse0", "");
-		Stand(0, 29);
+		Play.Stand(0, 29);
 		Play.Run("", "Mouse0", "");
 		Assert.Equal(1, Time.timeScale);
 		Assert.NotNull(Play.Find("MenuNocturne"));
@@ -74,7 +70,7 @@ public class MenuTests {
 		Assert.Equal(0, Time.timeScale);
 		Play.Run("*20", "Mouse0", "");
 		Assert.Equal(1, Time.timeScale);
-		Stand(4, 10);
+		Play.Stand(4, 10);
 		Play.Run("");
 		Assert.Equal(0, Time.timeScale);
 		Assert.Contains("screen: texture TutorialFortissimo", Play.Run(Close, "screen"));
@@ -92,15 +88,15 @@ public class MenuTests {
 		Play.Start("Level_1");
 		Assert.Contains("audio: BackgroundMusicManager Level1Music", Play.Run(""));
 		Assert.True(Play.Get<AudioSource>("BackgroundMusicManager").isPlaying);
-		Stand(-5, 5);
+		Play.Stand(-5, 5);
 		Assert.Contains("audio: SoundTrigger Chime", Play.Run(""));
-		Stand(0, 0);
+		Play.Stand(0, 0);
 		Play.Run("");
-		Stand(-5, 5);
+		Play.Stand(-5, 5);
 		Assert.DoesNotContain("Chime", Play.Run(""));
-		Stand(0, 0);
+		Play.Stand(0, 0);
 		Play.Run("*100");
-		Stand(-5, 5);
+		Play.Stand(-5, 5);
 		Assert.Contains("audio: SoundTrigger Chime", Play.Run(""));
 		float farthest = 0;
 		for (int i = 0; i < 300; i++) {
@@ -173,11 +169,11 @@ public class MenuTests {
 		Play.Run("");
 		string sounds = "";
 		for (int i = 0; i < 4; i++) {
-			Stand(20, 30);
+			Play.Stand(20, 30);
 			Play.Run("*10");
-			Stand(14, 30);
+			Play.Stand(14, 30);
 			sounds += Play.Run("*10");
 		}
-		Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(sounds, "audio: KeyboardKeyC PianoC").Count);
+		Assert.Equal(2, Play.Count(sounds, "audio: KeyboardKeyC PianoC"));
 	}
 }

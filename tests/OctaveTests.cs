@@ -5,10 +5,6 @@ using Xunit;
 // Jobs 6 to 8: moving and looking, reciting, spells.
 public class OctaveTests {
 
-	static void Stand (float x, float z) {
-		Play.Find("Octave").transform.position = new Vector3(x, 1, z);
-	}
-
 	static Enemy1 Fat () {
 		return Play.Get<Enemy1>("EnemyFat");
 	}
@@ -68,11 +64,11 @@ public class OctaveTests {
 	public void SimpleSpellDamagesAnEnemyAndOpensTheChest () {
 		Play.Start("Level_1");
 		Play.Run("");
-		Stand(-20, 2);
+		Play.Stand(-20, 2);
 		Play.Run("Mouse0", "*30");
 		Assert.Equal(60, Fat().HP);
 		Assert.Null(GameObject.Find("SimpleSpell(Clone)"));
-		Stand(0, 24);
+		Play.Stand(0, 24);
 		string open = Play.Run("*50", "Mouse0", "*30");
 		Assert.Contains("audio: ChestOpenSound(Clone) ChestOpen", open);
 		Assert.NotNull(Play.Find("Notesheet"));
@@ -83,7 +79,7 @@ public class OctaveTests {
 	public void PetrifiedEnemiesShatterOnTheNextHit () {
 		Play.Start("Level_3");
 		Play.Run("");
-		Stand(-20, 2);
+		Play.Stand(-20, 2);
 		Play.Run("NodeD", "NodeF", "Mouse0", "*30");
 		Assert.True(Fat().IsEnemyPetrified());
 		Assert.NotNull(Play.Find("EnemyFat").transform.Find("PetrifyIcon(Clone)"));
@@ -97,7 +93,7 @@ public class OctaveTests {
 	public void LullabyPutsEnemiesInReachToSleepUntilHit () {
 		Play.Start("Level_4");
 		Play.Run("");
-		Stand(-20, 3);
+		Play.Stand(-20, 3);
 		Play.Run("NodeC", "NodeF", "NodeD", "NodeC", "Mouse0", "*10");
 		Assert.True(Fat().CheckForStatusEffect("Lullaby"));
 		Assert.True(Play.Find("EnemyFat").transform.Find("StatusParticles").particleEmitter.enabled);
@@ -131,7 +127,7 @@ public class OctaveTests {
 		Play.Run("", "NodeC", "", "NodeC", "Mouse0", "");
 		Assert.Equal(4, Play.Get<OctaveStatus>("Octave").GetAmountOfNotes());
 		Assert.Equal(4, GameObject.FindGameObjectsWithTag("FloatingNote").Count(n => n.renderer.enabled));
-		Stand(14, 7);
+		Play.Stand(14, 7);
 		Play.Run("*100");
 		Assert.Equal(3, Play.Get<OctaveStatus>("Octave").GetAmountOfNotes());
 		Assert.Equal(100, Play.Get<OctaveStatus>("Octave").HP);
@@ -143,7 +139,7 @@ public class OctaveTests {
 	public void AbsorbTurnsTheNearestEnemyIntoASeekerThatGrantsTheFloatSpell () {
 		Play.Start("Level_1");
 		Play.Run("");
-		Stand(-20, 1);
+		Play.Stand(-20, 1);
 		Play.Run("Y", "");
 		Assert.Null(Play.Find("EnemyFat"));
 		Assert.NotNull(Play.Find("AbsorbSeeker(Clone)"));
@@ -168,7 +164,7 @@ public class OctaveTests {
 	public void CooldownsHoldThroughTheirLastInstantAndCountWholeSecondsUp () {
 		Play.Start("Level_1");
 		Play.Run("");
-		Stand(-40, 0);
+		Play.Stand(-40, 0);
 		Play.Run("*10", "Mouse0");
 		RecitalCombat combat = Play.Get<RecitalCombat>("RecitalStart");
 		float cast = Time.time, again = Time.time + 0.02f + 0.02f;

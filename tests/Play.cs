@@ -38,6 +38,15 @@ public static class Play {
 		Assert.True((at - expected).magnitude < 0.05f, name + " is at " + at + ", not " + expected);
 	}
 
+	// Octave stands at x, z on the ground.
+	public static void Stand (float x, float z) {
+		Find("Octave").transform.position = new Vector3(x, 1, z);
+	}
+
+	public static int Count (string text, string pattern) {
+		return System.Text.RegularExpressions.Regex.Matches(text, pattern).Count;
+	}
+
 	public static GameObject Find (string name) {
 		return GameObject.Find(name);
 	}

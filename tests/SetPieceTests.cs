@@ -5,8 +5,16 @@ using Xunit;
 // Jobs 12 to 15: the two bosses, the chase, the puzzles.
 public class SetPieceTests {
 
-	static void Stand (float x, float z) {
-		Play.Find("Octave").transform.position = new Vector3(x, 1, z);
+	// Steps from the middle of the piano onto each key at x, z in turn.
+	static string Keys (params float[] keys) {
+		string song = "";
+		for (int i = 0; i < keys.Length; i += 2) {
+			Play.Stand(20, 30);
+			Play.Run("");
+			Play.Stand(keys[i], keys[i+1]);
+			song += Play.Run("");
+		}
+		return song;
 	}
 
 	static int Enemies () {
@@ -20,7 +28,7 @@ public class SetPieceTests {
 		Play.Get<RecitalCombat>("RecitalStart").LearnCombo("Shield");
 		Play.Run("NodeC", "", "NodeC", "Mouse0");
 		Play.Get<OctaveStatus>("Octave").HP = 1000;
-		Stand(0, 60);
+		Play.Stand(0, 60);
 		Assert.Contains("audio: BackgroundMusicManager GiantClockMusic", Play.Run(""));
 		Assert.Equal(0, Enemies());
 		Assert.Null(Play.Find("Bossjump2c"));
@@ -45,12 +53,12 @@ public class SetPieceTests {
 	public void BoredGuestPullsInHurtsSwallowsSplintersAndDiesCompletingTheLevel () {
 		Play.Start("Level_2");
 		Play.Run("", "Mouse0", "");
-		Stand(0, 65);
+		Play.Stand(0, 65);
 		string start = Play.Run("");
 		Assert.Contains("audio: BackgroundMusicManager BoredGuestMusic", start);
 		Assert.NotNull(Play.Find("GuestWall(Clone)"));
 		Assert.True(Play.Get<BoredGuestOfHonorMobSpawner>("BoredGuestOfHonorMobSpawner").enabled);
-		Stand(0, 70);
+		Play.Stand(0, 70);
 		Play.Run("*240");
 		Assert.False(Play.Find("BoredGuestOfHonorParticles").particleEmitter.emit);
 		Assert.Equal(100, Play.Get<OctaveStatus>("Octave").HP);
@@ -60,7 +68,7 @@ public class SetPieceTests {
 		Play.Run("*100");
 		Assert.True(Play.Get<OctaveStatus>("Octave").HP < 100);
 		Assert.True(Play.Find("Octave").transform.position.z > 72);
-		Stand(0, 30);
+		Play.Stand(0, 30);
 		string swallowed = "";
 		for (int i = 0; i < 60 && Play.Find("BoredGuestOfHonor") != null; i++) {
 			foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy")) {
@@ -68,27 +76,23 @@ public class SetPieceTests {
 			}
 			swallowed += Play.Run("*25");
 		}
-		Assert.Equal(2, Regex(swallowed, "audio: GuestHurtSound"));
+		Assert.Equal(2, Play.Count(swallowed, "audio: GuestHurtSound"));
 		Assert.Contains("audio: BackgroundMusicManager VictoryMusic", swallowed);
 		Assert.Null(Play.Find("BoredGuestOfHonorMobSpawner"));
 		Assert.Contains("scene: Level_3", Play.Run("*200"));
-	}
-
-	static int Regex (string text, string pattern) {
-		return System.Text.RegularExpressions.Regex.Matches(text, pattern).Count;
 	}
 
 	[Fact]
 	public void ChaseCountsDownUntilTheEndTriggerOrKillsOctave () {
 		Play.Start("Level_2");
 		Play.Run("", "Mouse0", "");
-		Stand(0, 30);
+		Play.Stand(0, 30);
 		string chase = Play.Run("screen");
 		Assert.Contains("audio: BackgroundMusicManager ChaseMusic", chase);
 		Assert.Contains("screen: label 20 (640, 100, 120, 100)", chase);
 		Assert.Contains("screen: texture Chase1_1 (0, 0, 1400, 1050)", Play.Run("*30 screen"));
 		Assert.Contains("screen: texture Chase5_", Play.Run("*450", "screen"));
-		Stand(0, 45);
+		Play.Stand(0, 45);
 		Play.Run("*100");
 		Assert.DoesNotContain("screen: texture Chase", Play.Run("screen"));
 		Assert.True(Play.Find("ChasePicture").renderer.material.color.a > 0);
@@ -96,7 +100,7 @@ public class SetPieceTests {
 		Assert.Equal(100, Play.Get<OctaveStatus>("Octave").HP);
 		Play.Start("Level_2");
 		Play.Run("", "Mouse0", "");
-		Stand(0, 30);
+		Play.Stand(0, 30);
 		Play.Run("*990");
 		Assert.Equal(100, Play.Get<OctaveStatus>("Octave").HP);
 		Assert.Contains("audio: Main Camera OctaveDeath", Play.Run("*20"));
@@ -107,22 +111,16 @@ public class SetPieceTests {
 		Play.Start("Level_3");
 		Play.Run("");
 		Keyman keyman = Play.Get<Keyman>("Keyman");
-		Stand(14, 30);
+		Play.Stand(14, 30);
 		Assert.Contains("audio: KeyboardKeyC PianoC", Play.Run(""));
 		Assert.True(keyman.kC && Play.Find("KeyboardKeyC").transform.Find("SparkleParticles").particleEmitter.emit);
-		Stand(20, 30);
+		Play.Stand(20, 30);
 		Play.Run("");
-		Stand(17, 36);
+		Play.Stand(17, 36);
 		Play.Run("");
 		Assert.False(keyman.kC);
 		Assert.False(Play.Find("KeyboardKeyC").transform.Find("SparkleParticles").particleEmitter.emit);
-		string song = "";
-		foreach (float[] key in new[] { new float[] { 14, 30 }, new float[] { 23, 36 }, new float[] { 17, 36 }, new float[] { 26, 30 }, new float[] { 20, 24 } }) {
-			Stand(20, 30);
-			Play.Run("");
-			Stand(key[0], key[1]);
-			song += Play.Run("");
-		}
+		string song = Keys(14, 30, 23, 36, 17, 36, 26, 30, 20, 24);
 		Assert.Contains("audio: PuzzleDoorOpensSound(Clone) PuzzleDoorOpens", song);
 		Assert.True(Play.Find("SoundBarrierPuzzle").animation.IsPlaying("Open"));
 		Assert.Null(Play.Find("DoorColliderPuzzle"));
@@ -132,15 +130,15 @@ public class SetPieceTests {
 	public void SoundPillarsThenThreeFourOneOpenTheBarrierOnce () {
 		Play.Start("Level_1");
 		Play.Run("");
-		Stand(0, 38);
+		Play.Stand(0, 38);
 		string fail = Play.Run("3", "");
 		Assert.Contains("audio: PillarSuccessSound(Clone) PillarSuccess", fail);
-		Assert.Equal(2, Regex(fail, "audio: PillarFailSound"));
+		Assert.Equal(2, Play.Count(fail, "audio: PillarFailSound"));
 		Play.Run("1", "", "2", "", "3", "", "4", "", "3", "", "4", "", "1", "");
 		Assert.NotNull(Play.Find("DoorCollider"));
 		Assert.Contains("audio: SoundPillarPrefab1 PillarHum", Play.Run("*50"));
 		string open = Play.Run("3", "", "4", "", "1", "", "");
-		Assert.Equal(1, Regex(open, "audio: DoorOpensSound"));
+		Assert.Equal(1, Play.Count(open, "audio: DoorOpensSound"));
 		Assert.True(Play.Find("SoundBarrier").animation.IsPlaying("idle"));
 		Assert.Null(Play.Find("DoorCollider"));
 		Assert.Null(Play.Get<SoundBarrierBehavior>("SoundBarrier"));
@@ -150,13 +148,13 @@ public class SetPieceTests {
 	public void DarkOctavesFadeTheirPicturesAndTheGateOpensWhenBothAreGone () {
 		Play.Start("Level_4");
 		Play.Run("");
-		Stand(-6, 30);
+		Play.Stand(-6, 30);
 		Play.Run("*75");
 		Assert.Null(Play.Find("DarkOctave1"));
 		Assert.True(Play.Find("DarkPicture1").renderer.material.color.a > 0.4f);
 		Assert.True(Play.Find("DarkPicture1b").renderer.material.color.a <= 0);
 		Assert.NotNull(Play.Find("SoundTriggerDemonGate"));
-		Stand(6, 30);
+		Play.Stand(6, 30);
 		string gate = Play.Run("", "", "");
 		Assert.Contains("audio: GateOpensSound(Clone) GateOpens", gate);
 		Assert.True(Play.Find("DemonGate").animation.IsPlaying("Open"));
@@ -168,11 +166,11 @@ public class SetPieceTests {
 	public void TheChestsNotesheetTeachesItsSpellOpensTheRepertoireAndPauses () {
 		Play.Start("Level_1");
 		Play.Run("");
-		Stand(0, 24);
+		Play.Stand(0, 24);
 		Play.Run("*50", "Mouse0", "*30");
 		Play.Run("Mouse0", "");
 		Assert.Equal(1, Time.timeScale);
-		Stand(0, 29);
+		Play.Stand(0, 29);
 		string learn = Play.Run("screen");
 		Assert.Contains("audio: NewAbilitySound(Clone) NewAbility", learn);
 		Assert.True(Play.Get<RecitalCombat>("RecitalStart").Repertoire.First(c => c.name == "Lullaby").learnt);
@@ -218,9 +216,9 @@ public class SetPieceTests {
 	public void TheGuestsMouthOpensFor3SecondsEvery8 () {
 		Play.Start("Level_2");
 		Play.Run("", "Mouse0", "");
-		Stand(0, 65);
+		Play.Stand(0, 65);
 		Play.Run("");
-		Stand(0, 20);
+		Play.Stand(0, 20);
 		ParticleEmitter particles = Play.Find("BoredGuestOfHonorParticles").particleEmitter;
 		Play.Run("*245");
 		Assert.False(particles.emit);
@@ -240,7 +238,7 @@ public class SetPieceTests {
 	public void AWrongBarrierKeyRestartsTheSequenceAndIsNotCountedAgain () {
 		Play.Start("Level_1");
 		Play.Run("");
-		Stand(0, 38);
+		Play.Stand(0, 38);
 		Play.Run("3", "", "1", "", "2", "");
 		Assert.Contains("DoorOpens", Play.Run("3", "", "4", "", "3", "", "3", "", "4", "", "1", "", ""));
 		Assert.Null(Play.Find("DoorCollider"));
@@ -250,13 +248,7 @@ public class SetPieceTests {
 	public void RepeatingTheFirstPianoKeyKeepsTheSongGoing () {
 		Play.Start("Level_3");
 		Play.Run("");
-		string song = "";
-		foreach (float[] key in new[] { new float[] { 14, 30 }, new float[] { 14, 30 }, new float[] { 23, 36 }, new float[] { 17, 36 }, new float[] { 26, 30 }, new float[] { 20, 24 } }) {
-			Stand(20, 30);
-			Play.Run("");
-			Stand(key[0], key[1]);
-			song += Play.Run("");
-		}
+		string song = Keys(14, 30, 14, 30, 23, 36, 17, 36, 26, 30, 20, 24);
 		Assert.Contains("audio: PuzzleDoorOpensSound(Clone) PuzzleDoorOpens", song);
 	}
 }

@@ -178,7 +178,7 @@ namespace UnityEngine
 			return new Quaternion(q.x / n, q.y / n, q.z / n, q.w / n);
 		}
 
-		public Quaternion Inverse() { return new Quaternion(-x, -y, -z, w); }
+		internal Quaternion Inverse() { return new Quaternion(-x, -y, -z, w); }
 
 		public static Quaternion operator *(Quaternion a, Quaternion b)
 		{

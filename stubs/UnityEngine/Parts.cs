@@ -44,7 +44,7 @@ namespace UnityEngine
 	public class AnimationState
 	{
 		public int layer;
-		public readonly List<Transform> mixing = new List<Transform>();
+		readonly List<Transform> mixing = new List<Transform>();
 		public void AddMixingTransform(Transform mix) { mixing.Add(mix); }
 	}
 

@@ -53,8 +53,7 @@ namespace UnityEngine
 
 		public static void DrawTexture(Rect position, Texture image) { Draw("texture", position, image == null ? "(none)" : image.name); }
 		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { DrawTexture(position, image); }
-		public static void Label(Rect position, string text) { Draw("label", position, text); }
-		public static void Label(Rect position, string text, GUIStyle style) { Label(position, text); }
+		public static void Label(Rect position, string text, GUIStyle style) { Draw("label", position, text); }
 		public static void Label(Rect position, Texture image) { Draw("label", position, image == null ? "(none)" : image.name); }
 
 		public static bool Button(Rect position, Texture image)
