@@ -456,7 +456,8 @@ public static class Scenes {
 		return notesheet;
 	}
 
-	// The chest with its notesheet, the sound pillars and barrier, and the end notesheet.
+	// The chest with its notesheet, the sound pillars and barrier, the end notesheet and a pane of
+	// glass.
 	static void Level1 () {
 		GameObject sheet = Chest("Chest", 30);
 		Sheet(sheet, "Lullaby", "MenuNocturne");
@@ -481,6 +482,7 @@ public static class Scenes {
 		barrier.AddComponent<SoundBarrierBehavior>().doorOpensSound = Sound("DoorOpens");
 		Box(Obj("DoorCollider", barrier, 0, 0, 0), 6, 4, 1, false).gameObject.tag = "SoundBarrier";
 		Chest("EndChest", 60).AddComponent<NotesheetSpawn>();
+		Box(Obj("Glass", null, -10, 1, 25), 2, 2, 0.5f, false).gameObject.tag = "Glass";
 	}
 
 	// The chase triggers, a notesheet, and the Bored Guest of Honor with its trigger and spawners.

@@ -149,7 +149,7 @@ public class GUIDisplay : MonoBehaviour {
 		int spellDrawSize = (int) (Screen.height*cooldownSize);	
 		Vector2 pos = new Vector2(20, Screen.height-spellDrawSize);
 		// Only spells on cooldown get an icon. Each shown icon shifts the next right by its size
-		// plus 10 px, in the order Absorb, Shield, Lullaby, Petrify, Simple Spell.
+		// plus 10 px, in the order Absorb, Shield, Light, Lullaby, Petrify, Simple Spell.
 		if(recitalscript.Absorboncd){
 			GUI.DrawTexture (new Rect (pos.x, pos.y, spellDrawSize, spellDrawSize), CDabsorb, ScaleMode.StretchToFill);
 			cooldownCounter = GameObject.Find("RecitalStart").GetComponent<RecitalCombat>().GetCooldownForSpell ("Absorb");
@@ -161,6 +161,12 @@ public class GUIDisplay : MonoBehaviour {
 		if(recitalscript.Shieldoncd){
 			GUI.DrawTexture (new Rect (pos.x, pos.y, spellDrawSize, spellDrawSize), CDshield, ScaleMode.StretchToFill);
 			cooldownCounter = GameObject.Find("RecitalStart").GetComponent<RecitalCombat>().GetCooldownForSpell ("Shield");
+			GUI.Label (new Rect (pos.x+spellDrawSize*cooldownTextPosX, pos.y+spellDrawSize*cooldownTextPosY, spellDrawSize, spellDrawSize), cooldownCounter.ToString (), numberFont);
+			pos.x += spellDrawSize+10;
+		}
+		if(recitalscript.Lightoncd){
+			GUI.DrawTexture (new Rect (pos.x, pos.y, spellDrawSize, spellDrawSize), CDlight, ScaleMode.StretchToFill);
+			cooldownCounter = GameObject.Find("RecitalStart").GetComponent<RecitalCombat>().GetCooldownForSpell ("Light");
 			GUI.Label (new Rect (pos.x+spellDrawSize*cooldownTextPosX, pos.y+spellDrawSize*cooldownTextPosY, spellDrawSize, spellDrawSize), cooldownCounter.ToString (), numberFont);
 			pos.x += spellDrawSize+10;
 		}

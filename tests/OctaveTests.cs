@@ -76,6 +76,29 @@ public class OctaveTests {
 	}
 
 	[Fact]
+	public void SimpleSpellBreaksGlassShowsCluesAndBouncesOffTheGuest () {
+		Play.Start("Level_1");
+		Play.Run("");
+		Play.Stand(-10, 18);
+		Assert.Contains("audio: GlassBreakSound(Clone) GlassBreak", Play.Run("Mouse0", "*30"));
+		Assert.Null(Play.Find("Glass"));
+		Play.Stand(0, 44);
+		Play.Run("*30", "Mouse0", "*20");
+		Assert.NotNull(Play.Find("BarrierClue(Clone)"));
+		Play.Start("Level_3");
+		Play.Run("");
+		Play.Stand(20, 38);
+		Play.Run("Mouse0", "*20");
+		Assert.NotNull(Play.Find("PuzzleHint(Clone)"));
+		Play.Start("Level_2");
+		Play.Run("", "Mouse0", "*60");
+		Play.Stand(0, 70);
+		Play.Run("Mouse0", "*30");
+		Assert.True(Play.Get<Rigidbody>("SimpleSpell(Clone)").velocity.z < 0);
+		Assert.Equal(30, Play.Get<BoredGuestOfHonor>("BoredGuestOfHonor").HP);
+	}
+
+	[Fact]
 	public void PetrifiedEnemiesShatterOnTheNextHit () {
 		Play.Start("Level_3");
 		Play.Run("");
@@ -111,7 +134,7 @@ public class OctaveTests {
 		Play.Start("Level_1");
 		Play.Run("*50");
 		Play.Get<RecitalCombat>("RecitalStart").LearnCombo("Light");
-		Play.Run("NodeE", "NodeC", "NodeD", "Mouse0", "*2");
+		Assert.Contains("screen: texture CooldownLight (20, 945, 105, 105)\nscreen: label 10", Play.Run("NodeE", "NodeC", "NodeD", "Mouse0", "*2 screen"));
 		Play.Near(new Vector3(0, 16, 0), "Light(Clone)");
 		Play.Run("*250");
 		Light light = Play.Get<Light>("Light(Clone)");
