@@ -540,14 +540,14 @@ public static class Scenes {
 		mobs.enemiesfromthisspawner = 2;
 	}
 
-	// The piano puzzle off to the right, and the Giant Clock with its trigger, spawners and water.
+	// The piano puzzle, and the Giant Clock with its trigger, spawners and water.
 	static void Level3 () {
-		Obj("Keyman", null, 20, 0, 30).AddComponent<Keyman>();
+		Obj("Keyman", null, 0, 0, 30).AddComponent<Keyman>();
 		GameObject opens = Sound("PuzzleDoorOpens");
 		float[] keys = { -6, 0, 3, 6, -3, 6, 6, 0, 0, -6 };
 		string notes = "cedfg";
 		for (int i = 0; i < 5; i++) {
-			GameObject key = Obj("KeyboardKey" + char.ToUpper(notes[i]), null, 20 + keys[2*i], 0.5f, 30 + keys[2*i+1]);
+			GameObject key = Obj("KeyboardKey" + char.ToUpper(notes[i]), null, keys[2*i], 0.5f, 30 + keys[2*i+1]);
 			Box(key, 2, 1, 2, true);
 			KeyboardBehavior behavior = key.AddComponent<KeyboardBehavior>();
 			behavior.thisKey = notes[i].ToString();
@@ -557,7 +557,7 @@ public static class Scenes {
 			Obj("SparkleParticles", key, 0, 1, 0).AddComponent<ParticleEmitter>();
 			Obj("SparkleParticlesSecondary", key, 0, 1, 0).AddComponent<ParticleEmitter>();
 		}
-		GameObject door = Obj("SoundBarrierPuzzle", null, 20, 1, 42);
+		GameObject door = Obj("SoundBarrierPuzzle", null, 0, 1, 42);
 		Anims(door, WrapMode.Once, 1, "Open");
 		Box(door, 6, 4, 1, false);
 		Box(Obj("DoorColliderPuzzle", door, 0, 0, 0), 6, 4, 1, false);

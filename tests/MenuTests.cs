@@ -169,9 +169,9 @@ public class MenuTests {
 		Play.Run("");
 		string sounds = "";
 		for (int i = 0; i < 4; i++) {
-			Play.Stand(20, 30);
+			Play.Stand(0, 30);
 			Play.Run("*10");
-			Play.Stand(14, 30);
+			Play.Stand(-6, 30);
 			sounds += Play.Run("*10");
 		}
 		Assert.Equal(2, Play.Count(sounds, "audio: KeyboardKeyC PianoC"));

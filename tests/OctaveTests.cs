@@ -87,7 +87,7 @@ public class OctaveTests {
 		Assert.NotNull(Play.Find("BarrierClue(Clone)"));
 		Play.Start("Level_3");
 		Play.Run("");
-		Play.Stand(20, 38);
+		Play.Stand(0, 38);
 		Play.Run("Mouse0", "*20");
 		Assert.NotNull(Play.Find("PuzzleHint(Clone)"));
 		Play.Start("Level_2");

@@ -9,7 +9,7 @@ public class SetPieceTests {
 	static string Keys (params float[] keys) {
 		string song = "";
 		for (int i = 0; i < keys.Length; i += 2) {
-			Play.Stand(20, 30);
+			Play.Stand(0, 30);
 			Play.Run("");
 			Play.Stand(keys[i], keys[i+1]);
 			song += Play.Run("");
@@ -111,16 +111,16 @@ public class SetPieceTests {
 		Play.Start("Level_3");
 		Play.Run("");
 		Keyman keyman = Play.Get<Keyman>("Keyman");
-		Play.Stand(14, 30);
+		Play.Stand(-6, 30);
 		Assert.Contains("audio: KeyboardKeyC PianoC", Play.Run(""));
 		Assert.True(keyman.kC && Play.Find("KeyboardKeyC").transform.Find("SparkleParticles").particleEmitter.emit);
-		Play.Stand(20, 30);
+		Play.Stand(0, 30);
 		Play.Run("");
-		Play.Stand(17, 36);
+		Play.Stand(-3, 36);
 		Play.Run("");
 		Assert.False(keyman.kC);
 		Assert.False(Play.Find("KeyboardKeyC").transform.Find("SparkleParticles").particleEmitter.emit);
-		string song = Keys(14, 30, 23, 36, 17, 36, 26, 30, 20, 24);
+		string song = Keys(-6, 30, 3, 36, -3, 36, 6, 30, 0, 24);
 		Assert.Contains("audio: PuzzleDoorOpensSound(Clone) PuzzleDoorOpens", song);
 		Assert.True(Play.Find("SoundBarrierPuzzle").animation.IsPlaying("Open"));
 		Assert.Null(Play.Find("DoorColliderPuzzle"));
@@ -248,7 +248,7 @@ public class SetPieceTests {
 	public void RepeatingTheFirstPianoKeyKeepsTheSongGoing () {
 		Play.Start("Level_3");
 		Play.Run("");
-		string song = Keys(14, 30, 14, 30, 23, 36, 17, 36, 26, 30, 20, 24);
+		string song = Keys(-6, 30, -6, 30, 3, 36, -3, 36, 6, 30, 0, 24);
 		Assert.Contains("audio: PuzzleDoorOpensSound(Clone) PuzzleDoorOpens", song);
 	}
 }
