@@ -162,7 +162,7 @@ namespace UnityEngine
 	public sealed class Transform : Component
 	{
 		internal readonly List<Transform> children = new List<Transform>();
-		Transform parentTransform;
+		internal Transform parentTransform;
 		public Vector3 localPosition;
 		public Quaternion localRotation = Quaternion.identity;
 
