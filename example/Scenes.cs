@@ -101,7 +101,7 @@ public static class Scenes {
 	}
 
 	// An enemy: motor, path finder, AI, distance switching, and the children the AI looks up.
-	public static GameObject Enemy (GameObject enemy, bool ranged) {
+	static GameObject Enemy (GameObject enemy, bool ranged) {
 		enemy.tag = "Enemy";
 		Sphere(enemy, 1, false);
 		enemy.AddComponent<CharacterMotor>();
@@ -176,7 +176,7 @@ public static class Scenes {
 	// What every level has.
 	static void Level () {
 		Box(Obj("Ground", null, 0, -0.5f, 0), 400, 1, 400, false);
-		GameObject octave = Octave();
+		Octave();
 		Managers();
 		Menus();
 		for (int i = 0; i < 2; i++) {
