@@ -5,10 +5,6 @@ using Xunit;
 // Jobs 9 to 11: enemies, path finding, spawners.
 public class EnemyTests {
 
-	static Enemy1 Fat () {
-		return Play.Get<Enemy1>("EnemyFat");
-	}
-
 	static int Count (string name) {
 		return GameObject.FindGameObjectsWithTag("Enemy").Count(e => e.name == name);
 	}
@@ -28,14 +24,14 @@ public class EnemyTests {
 		Play.Run("*20");
 		Assert.True(Play.Find("EnemyFat").transform.Find("Model").animation.IsPlaying("WalkCast"));
 		Play.Run("*300");
-		Assert.Equal(8, Fat().aggroradius);
+		Assert.Equal(8, Play.Fat().aggroradius);
 		Play.Stand(60, -15);
 		Vector3 stopped = Play.Find("EnemyFat").transform.position;
 		Play.Run("*20");
 		Assert.True((Play.Find("EnemyFat").transform.position - stopped).magnitude < 0.2f);
-		Fat().Damage(30);
-		Assert.Equal(70, Fat().HP);
-		Fat().Damage(70);
+		Play.Fat().Damage(30);
+		Assert.Equal(70, Play.Fat().HP);
+		Play.Fat().Damage(70);
 		Play.Run("");
 		Assert.Contains("audio: Main Camera EnemyHit\naudio: Main Camera EnemyDeath", Play.Printed());
 		Assert.Null(Play.Find("EnemyFat"));
@@ -58,11 +54,11 @@ public class EnemyTests {
 		Play.Run("");
 		Play.Stand(0, -80);
 		Play.Run("*30");
-		Assert.False(Fat().enabled);
+		Assert.False(Play.Fat().enabled);
 		Assert.False(Play.Find("EnemyFat").GetComponentInChildren<SkinnedMeshRenderer>().enabled);
 		Play.Stand(0, 0);
 		Play.Run("*30");
-		Assert.True(Fat().enabled);
+		Assert.True(Play.Fat().enabled);
 		Assert.True(Play.Find("EnemyFat").GetComponentInChildren<SkinnedMeshRenderer>().enabled);
 	}
 
@@ -71,7 +67,7 @@ public class EnemyTests {
 		Play.Start("Level_1");
 		Play.Run("");
 		Play.Stand(-6, 10);
-		Fat().aggroradius = 30;
+		Play.Fat().aggroradius = 30;
 		Play.Get<AIPathFinder>("EnemyFat").updatepathtime = 5;
 		float nearest = 99, lowest = 99;
 		for (int i = 0; i < 300; i++) {
@@ -115,15 +111,15 @@ public class EnemyTests {
 	public void APetrifiedEnemyNeitherAttacksNorChasesAndItsEffectIsNotExtended () {
 		Play.Start("Level_1");
 		Play.Run("");
-		Fat().AddStatusEffect("Petrify", 1);
+		Play.Fat().AddStatusEffect("Petrify", 1);
 		Play.Stand(-20, 9);
 		Play.Run("*25");
-		Fat().AddStatusEffect("Petrify", 5);
+		Play.Fat().AddStatusEffect("Petrify", 5);
 		Play.Run("*24");
 		Assert.Equal(new Vector3(-20, 1, 10), Play.Find("EnemyFat").transform.position);
 		Assert.Equal(100, Play.Get<OctaveStatus>("Octave").HP);
 		Play.Run("*10");
-		Assert.False(Fat().IsEnemyPetrified());
+		Assert.False(Play.Fat().IsEnemyPetrified());
 		Assert.Null(Play.Find("EnemyFat").transform.Find("PetrifyIcon(Clone)"));
 	}
 
@@ -131,12 +127,12 @@ public class EnemyTests {
 	public void ZeroDamageNeitherShattersNorWakesAnEnemy () {
 		Play.Start("Level_1");
 		Play.Run("");
-		Fat().AddStatusEffect("Petrify", 5);
-		Fat().AddStatusEffect("Lullaby", 5);
-		Fat().Damage(0);
+		Play.Fat().AddStatusEffect("Petrify", 5);
+		Play.Fat().AddStatusEffect("Lullaby", 5);
+		Play.Fat().Damage(0);
 		Play.Run("");
-		Assert.True(Fat().IsEnemyPetrified() && Fat().CheckForStatusEffect("Lullaby"));
-		Fat().Damage(1);
+		Assert.True(Play.Fat().IsEnemyPetrified() && Play.Fat().CheckForStatusEffect("Lullaby"));
+		Play.Fat().Damage(1);
 		Play.Run("");
 		Assert.Null(Play.Find("EnemyFat"));
 		Enemy1 ranged = Play.Get<Enemy1>("RangedEnemy");
@@ -149,14 +145,14 @@ public class EnemyTests {
 	public void ASecondRageKeepsTheSavedRadiiWhichComeBackWhenItEnds () {
 		Play.Start("Level_1");
 		Play.Run("");
-		Fat().AggroForSeconds(1);
-		Fat().AggroForSeconds(1);
-		Assert.Equal(8, Fat().tempaggroradius);
-		Assert.Equal(20, Fat().tempgiveupchasingradius);
+		Play.Fat().AggroForSeconds(1);
+		Play.Fat().AggroForSeconds(1);
+		Assert.Equal(8, Play.Fat().tempaggroradius);
+		Assert.Equal(20, Play.Fat().tempgiveupchasingradius);
 		Play.Stand(20, -20);
 		Play.Run("*60");
-		Assert.Equal(8, Fat().aggroradius);
-		Assert.Equal(20, Fat().giveupchasingradius);
+		Assert.Equal(8, Play.Fat().aggroradius);
+		Assert.Equal(20, Play.Fat().giveupchasingradius);
 	}
 
 	[Fact]

@@ -5,10 +5,6 @@ using Xunit;
 // Jobs 6 to 8: moving and looking, reciting, spells.
 public class OctaveTests {
 
-	static Enemy1 Fat () {
-		return Play.Get<Enemy1>("EnemyFat");
-	}
-
 	[Fact]
 	public void OctaveWalksJumpsLooksAndTurnsAsTheInputSays () {
 		Play.Start("Level_1");
@@ -66,7 +62,7 @@ public class OctaveTests {
 		Play.Run("");
 		Play.Stand(-20, 2);
 		Play.Run("Mouse0", "*30");
-		Assert.Equal(60, Fat().HP);
+		Assert.Equal(60, Play.Fat().HP);
 		Assert.Null(GameObject.Find("SimpleSpell(Clone)"));
 		Play.Stand(0, 24);
 		string open = Play.Run("*50", "Mouse0", "*30");
@@ -104,7 +100,7 @@ public class OctaveTests {
 		Play.Run("");
 		Play.Stand(-20, 2);
 		Play.Run("NodeD", "NodeF", "Mouse0", "*30");
-		Assert.True(Fat().IsEnemyPetrified());
+		Assert.True(Play.Fat().IsEnemyPetrified());
 		Assert.NotNull(Play.Find("EnemyFat").transform.Find("PetrifyIcon(Clone)"));
 		string hit = Play.Run("Mouse0", "*30");
 		Assert.Contains("audio: GlassBreakSound(Clone) GlassBreak", hit);
@@ -118,14 +114,14 @@ public class OctaveTests {
 		Play.Run("");
 		Play.Stand(-20, 3);
 		Play.Run("NodeC", "NodeF", "NodeD", "NodeC", "Mouse0", "*10");
-		Assert.True(Fat().CheckForStatusEffect("Lullaby"));
+		Assert.True(Play.Fat().CheckForStatusEffect("Lullaby"));
 		Assert.True(Play.Find("EnemyFat").transform.Find("StatusParticles").particleEmitter.enabled);
 		Vector3 asleep = Play.Find("EnemyFat").transform.position;
 		Play.Run("*50");
 		Assert.Equal(asleep, Play.Find("EnemyFat").transform.position);
 		Assert.Equal(100, Play.Get<OctaveStatus>("Octave").HP);
 		Play.Run("Mouse0", "*20");
-		Assert.False(Fat().CheckForStatusEffect("Lullaby"));
+		Assert.False(Play.Fat().CheckForStatusEffect("Lullaby"));
 		Assert.False(Play.Find("EnemyFat").transform.Find("StatusParticles").particleEmitter.enabled);
 	}
 

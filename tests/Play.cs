@@ -43,6 +43,11 @@ public static class Play {
 		Find("Octave").transform.position = new Vector3(x, 1, z);
 	}
 
+	// The melee enemy every level has.
+	public static Enemy1 Fat () {
+		return Get<Enemy1>("EnemyFat");
+	}
+
 	public static int Count (string text, string pattern) {
 		return System.Text.RegularExpressions.Regex.Matches(text, pattern).Count;
 	}
