@@ -22,6 +22,7 @@ public class InGameExitBtnBehavior : MonoBehaviour{
     // screen height.
     if (GUI.Button(new Rect(Screen.width/2 - Screen.width/7/2, Screen.height*ypos, Screen.width/7, Screen.height/14), btn)) {
 	Instantiate (clickdownsound, transform.position, Quaternion.identity);
+		Time.timeScale = 1;
 		Application.LoadLevel("StartMenu");
     }
 	}

@@ -30,6 +30,10 @@ public class MenuTests {
 		Assert.Equal(0, Time.timeScale);
 		Assert.NotNull(Play.Find("InGameMenuPrimary"));
 		Assert.Contains("scene: StartMenu", Play.Run(Leave));
+		Play.Run("", "over=StartGame Mouse0", "over=", "");
+		float z = Play.Find("Octave").transform.position.z;
+		Play.Run("Vertical=1 *50");
+		Assert.InRange(Play.Find("Octave").transform.position.z - z, 5, 7);
 	}
 
 	[Fact]
