@@ -540,8 +540,10 @@ public static class Scenes {
 		mobs.enemiesfromthisspawner = 2;
 	}
 
-	// The piano puzzle, and the Giant Clock with its trigger, spawners and water.
+	// The Shield notesheet, the piano puzzle, and the Giant Clock with its trigger, spawners and
+	// water.
 	static void Level3 () {
+		Sheet(Box(Obj("Notesheet", null, 0, 1, 10), 1, 1, 1, true).gameObject, "Shield", "MenuLegato");
 		Obj("Keyman", null, 0, 0, 30).AddComponent<Keyman>();
 		GameObject opens = Sound("PuzzleDoorOpens");
 		float[] keys = { -6, 0, 3, 6, -3, 6, 6, 0, 0, -6 };
@@ -605,8 +607,11 @@ public static class Scenes {
 		water.distance = 4;
 	}
 
-	// The dark octaves with their pictures, the demon gate and the credits trigger.
+	// The Light and Absorb notesheets, the dark octaves with their pictures, the demon gate and the
+	// credits trigger.
 	static void Level4 () {
+		Sheet(Box(Obj("Notesheet", null, 0, 1, 10), 1, 1, 1, true).gameObject, "Light", "MenuPianissimo");
+		Sheet(Box(Obj("Notesheet", null, 0, 1, 15), 1, 1, 1, true).gameObject, "Absorb", "MenuFinale");
 		Obj("DarkOctaveManager", null, 0, 0, 0).AddComponent<DarkOctaveManager>().gameObject.tag = "DarkOctaveManager";
 		for (int i = 1; i <= 2; i++) {
 			GameObject dark = Obj("DarkOctave" + i, null, i == 1 ? -6 : 6, 2, 30);

@@ -127,11 +127,10 @@ public class OctaveTests {
 
 	[Fact]
 	public void LightFollowsOctaveAndDimsUntilItGoes () {
-		Play.Start("Level_1");
-		Play.Run("*50");
-		Play.Get<RecitalCombat>("RecitalStart").LearnCombo("Light");
-		Assert.Contains("screen: texture CooldownLight (20, 945, 105, 105)\nscreen: label 10", Play.Run("NodeE", "NodeC", "NodeD", "Mouse0", "*2 screen"));
-		Play.Near(new Vector3(0, 16, 0), "Light(Clone)");
+		Play.Start("Level_4");
+		Play.Notesheet(80);
+		Assert.Contains("screen: texture CooldownLight (20, 945, 105, 105)\nscreen: label 10", Play.Run("*50", "NodeE", "NodeC", "NodeD", "Mouse0", "*2 screen"));
+		Play.Near(Play.Find("Octave").transform.position + new Vector3(0, 15, 0), "Light(Clone)");
 		Play.Run("*250");
 		Light light = Play.Get<Light>("Light(Clone)");
 		Assert.InRange(light.intensity, 1.2f, 1.3f);
@@ -142,8 +141,9 @@ public class OctaveTests {
 
 	[Fact]
 	public void ShieldNotesDeflectRangedShotsBackAtTheShooter () {
-		Play.Start("Level_4");
-		Play.Run("", "NodeC", "", "NodeC", "Mouse0", "");
+		Play.Start("Level_3");
+		Play.Notesheet(80);
+		Play.Run("NodeC", "", "NodeC", "Mouse0", "");
 		Assert.Equal(4, Play.Get<OctaveStatus>("Octave").GetAmountOfNotes());
 		Assert.Equal(4, GameObject.FindGameObjectsWithTag("FloatingNote").Count(n => n.renderer.enabled));
 		Play.Stand(14, 7);
@@ -156,10 +156,11 @@ public class OctaveTests {
 
 	[Fact]
 	public void AbsorbTurnsTheNearestEnemyIntoASeekerThatGrantsTheFloatSpell () {
-		Play.Start("Level_1");
-		Play.Run("");
+		Play.Start("Level_4");
+		Play.Notesheet(80);
+		Play.Notesheet(45);
 		Play.Stand(-20, 1);
-		Play.Run("Y", "");
+		Play.Run("NodeF", "NodeC", "", "NodeC", "Mouse0", "");
 		Assert.Null(Play.Find("EnemyFat"));
 		Assert.NotNull(Play.Find("AbsorbSeeker(Clone)"));
 		Play.Run("*60");
@@ -168,6 +169,9 @@ public class OctaveTests {
 		Assert.Equal(4, motor.jumping.baseHeight);
 		Assert.Equal(4, motor.movement.maxFallSpeed);
 		Assert.True(Play.Find("FinaleFeet").particleEmitter.emit);
+		Play.Stand(14, 6);
+		Play.Run("Y", "");
+		Assert.Null(Play.Find("RangedEnemy"));
 	}
 
 	[Fact]

@@ -38,6 +38,11 @@ public static class Play {
 		Assert.True((at - expected).magnitude < 0.05f, name + " is at " + at + ", not " + expected);
 	}
 
+	// Octave walks ahead for the frames into a notesheet, then leaves the spell page it opens.
+	public static void Notesheet (int frames) {
+		Run("Vertical=1 *" + frames, "at=300,930 Mouse0", "");
+	}
+
 	// Octave stands at x, z on the ground.
 	public static void Stand (float x, float z) {
 		Find("Octave").transform.position = new Vector3(x, 1, z);

@@ -24,8 +24,7 @@ public class SetPieceTests {
 	[Fact]
 	public void GiantClockThrowsHandsIsHurtByDeflectedOnesAndDiesCompletingTheLevel () {
 		Play.Start("Level_3");
-		Play.Run("");
-		Play.Get<RecitalCombat>("RecitalStart").LearnCombo("Shield");
+		Play.Notesheet(80);
 		Play.Run("NodeC", "", "NodeC", "Mouse0");
 		Play.Get<OctaveStatus>("Octave").HP = 1000;
 		Play.Stand(0, 60);

@@ -89,16 +89,15 @@ public class StartAndProgressTests {
 	public void CompletingALevelLoadsTheNextWithTheLearntSpells () {
 		Play.Start("Level_4");
 		Play.Run("");
-		Play.Get<RecitalCombat>("RecitalStart").LearnCombo("Absorb");
 		Play.Find("Octave").transform.position = new Vector3(0, 1, 70);
 		Assert.DoesNotContain("scene:", Play.Run("*150"));
 		Assert.Contains("scene: Credits", Play.Run("*5"));
-		Play.Start("Level_1");
+		Play.Start("Level_3");
+		Play.Notesheet(80);
+		Assert.Contains("scene: Level_4", Play.Run("LeftShift I"));
 		Play.Run("");
-		Play.Get<RecitalCombat>("RecitalStart").LearnCombo("Light");
-		Assert.Contains("scene: Level_2", Play.Run("LeftShift I"));
-		Play.Run("");
-		Assert.True(Learnt("Light"));
+		Assert.True(Learnt("Shield"));
+		Assert.False(Learnt("Lullaby"));
 		Play.Near(new Vector3(0, 2, 0), "Octave");
 	}
 
