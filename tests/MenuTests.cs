@@ -5,7 +5,7 @@ using Xunit;
 public class MenuTests {
 
 	const string Resume = "at=700,350 Mouse0", Letter = "at=700,500 Mouse0", Back = "at=700,870 Mouse0", Leave = "at=700,660 Mouse0";
-	const string Next = "at=1080,930 Mouse0", Close = "at=300,930 Mouse0";
+	const string Next = "at=1080,930 Mouse0", Close = Play.Close;
 
 	[Fact]
 	public void EscapePausesWithTheInGameMenuWhoseButtonsResumeShowTheLetterAndLeave () {

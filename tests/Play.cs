@@ -38,9 +38,12 @@ public static class Play {
 		Assert.True((at - expected).magnitude < 0.05f, name + " is at " + at + ", not " + expected);
 	}
 
+	// A click on a spell page's exit button, which also closes a tutorial picture.
+	public const string Close = "at=300,930 Mouse0";
+
 	// Octave walks ahead for the frames into a notesheet, then leaves the spell page it opens.
 	public static void Notesheet (int frames) {
-		Run("Vertical=1 *" + frames, "at=300,930 Mouse0", "");
+		Run("Vertical=1 *" + frames, Close, "");
 	}
 
 	// Octave stands at x, z on the ground.
