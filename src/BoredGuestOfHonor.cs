@@ -147,9 +147,15 @@ public class BoredGuestOfHonor : MonoBehaviour {
 	}
 	
 	public void Damage() {
+		// HP is 0 once the fight is won, so another splinter swallowed in the same frame does
+		// nothing.
+		if(HP <= 0) {
+			return;
+		}
 		// The check runs before subtracting. With HP 30 and 10 per splinter, the third splinter
 		// ends the fight.
 		if(HP-damagepersplinter <= 0) {
+			HP = 0;
 			GameObject.Find("BackgroundMusicManager").GetComponent<BackgroundMusicManager>().PlaySound("victory");
 			GameObject.Find("LevelLoader").GetComponent<LevelLoader>().CompletedLevel();
 			// Removing the spawners stops further enemies from appearing after victory.

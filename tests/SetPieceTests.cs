@@ -79,6 +79,17 @@ public class SetPieceTests {
 		Assert.Contains("audio: BackgroundMusicManager VictoryMusic", swallowed);
 		Assert.Null(Play.Find("BoredGuestOfHonorMobSpawner"));
 		Assert.Contains("scene: Level_3", Play.Run("*200"));
+		// Two splinters reach the mouth in the same frame at the last HP step.
+		Play.Start("Level_2");
+		Play.Run("", "Mouse0", "");
+		Play.Get<BoredGuestOfHonor>("BoredGuestOfHonor").HP = 10;
+		Play.Stand(0, 65);
+		Play.Run("");
+		Play.Stand(0, 30);
+		GameObject splinters = Play.Get<BoredGuestOfHonorMobSpawner>("BoredGuestOfHonorMobSpawner").enemy.GetComponent<Enemy1>().splinters;
+		Object.Instantiate(splinters, new Vector3(0, 2, 79), Quaternion.identity);
+		Object.Instantiate(splinters, new Vector3(0, 2, 79), Quaternion.identity);
+		Assert.Equal(1, Play.Count(Play.Run("*300"), "audio: BackgroundMusicManager VictoryMusic"));
 	}
 
 	[Fact]
