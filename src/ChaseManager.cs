@@ -61,8 +61,7 @@ public class ChaseManager : MonoBehaviour
 	{
 		if(chaseunderway==true)
 		{
-			// This limit uses scaled game time, while the label in OnGUI counts with a Stopwatch
-			// in real time.
+			// This limit and the label in OnGUI both count scaled game time.
 			if(chasestart+chaseseconds<Time.time)
 			{
 				// Damage is applied once, because chaseunderway is cleared in the same step.
@@ -79,8 +78,8 @@ public class ChaseManager : MonoBehaviour
 		GUI.depth = 20;
 		if(chaseunderway)
 		{
-			int k = sp.Elapsed.Seconds;
-			int m = sp.Elapsed.Minutes;
+			int k = (int)(Time.time - chasestart) % 60;
+			int m = (int)(Time.time - chasestart) / 60;
 
 			// Whole seconds elapsed: 1 minute 5.7 seconds gives 65, and with chaseseconds 90 the
 			// label shows 25. The cast truncates, so chaseseconds 90.9 counts from 90.
