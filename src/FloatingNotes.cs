@@ -32,6 +32,9 @@ public class FloatingNotes : MonoBehaviour {
 		}
 		transform.rotation = Quaternion.Euler(myrotation);
 
+		if (octave == null) {
+			return;
+		}
 		OctaveStatus status = octave.GetComponent<OctaveStatus> ();
 
 		int amountnotes = status.GetAmountOfNotes ();
