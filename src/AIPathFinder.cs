@@ -95,15 +95,15 @@ public class AIPathFinder : MonoBehaviour {
 				}
 				
 				if(lastfoundpath.Count>0) {
-					Vector3 nextwaypoint2 = lastfoundpath[0].transform.position;
-					Vector3 nextwaypointposition2 = new Vector3(nextwaypoint2.x - this.transform.position.x,
+					Vector3 nextwaypoint = lastfoundpath[0].transform.position;
+					Vector3 nextwaypointposition = new Vector3(nextwaypoint.x - this.transform.position.x,
 						                                                              0,
-						                                                              nextwaypoint2.z - this.transform.position.z);
-					nextwaypointposition2.Normalize();
+						                                                              nextwaypoint.z - this.transform.position.z);
+					nextwaypointposition.Normalize();
 					
-					nextwaypointposition2 *= movementspeed;
+					nextwaypointposition *= movementspeed;
 					
-					mummymovement.inputMoveDirection = nextwaypointposition2;
+					mummymovement.inputMoveDirection = nextwaypointposition;
 					foundpath = false;
 				}
 				else {

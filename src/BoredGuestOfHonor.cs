@@ -132,17 +132,17 @@ public class BoredGuestOfHonor : MonoBehaviour {
 		}
 	}
 	
-	private void DestroyMobsAndTriggers () {
+	private void DestroyMobsAndSpawners () {
 		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
 		
 		for(int i=0; i<enemies.Length; i++) {
 			Destroy (enemies[i]);
 		}
 		
-		GameObject[] mobsp = GameObject.FindGameObjectsWithTag("BoredGuestOfHonorMobSpawner");
+		GameObject[] spawners = GameObject.FindGameObjectsWithTag("BoredGuestOfHonorMobSpawner");
 		
-		for(int i=0; i<mobsp.Length; i++) {
-			Destroy (mobsp[i]);
+		for(int i=0; i<spawners.Length; i++) {
+			Destroy (spawners[i]);
 		}
 	}
 	
@@ -159,7 +159,7 @@ public class BoredGuestOfHonor : MonoBehaviour {
 			GameObject.Find("BackgroundMusicManager").GetComponent<BackgroundMusicManager>().PlaySound("victory");
 			GameObject.Find("LevelLoader").GetComponent<LevelLoader>().CompletedLevel();
 			// Removing the spawners stops further enemies from appearing after victory.
-			DestroyMobsAndTriggers();
+			DestroyMobsAndSpawners();
 			this.picture.GetComponent<PictureFade>().BeginFadingInSeconds(1.0f);
 			// The death sound respects the shout cooldown and can be skipped.
 			if(lastshoutout + cooldownbetweensounds < Time.time) {

@@ -78,17 +78,17 @@ public class ChaseManager : MonoBehaviour
 		GUI.depth = 20;
 		if(chaseunderway)
 		{
-			int k = (int)(Time.time - chasestart) % 60;
-			int m = (int)(Time.time - chasestart) / 60;
+			int seconds = (int)(Time.time - chasestart) % 60;
+			int minutes = (int)(Time.time - chasestart) / 60;
 
 			// Whole seconds elapsed: 1 minute 5.7 seconds gives 65, and with chaseseconds 90 the
 			// label shows 25. The cast truncates, so chaseseconds 90.9 counts from 90.
-			k +=  m*60;
+			seconds +=  minutes*60;
 
 
-			k = (int)chaseseconds - k;
+			seconds = (int)chaseseconds - seconds;
 
-			string s = k.ToString();
+			string s = seconds.ToString();
 
 
 			float percent;

@@ -17,13 +17,13 @@ public class CreditsScroll : MonoBehaviour {
 
 
 		//stops manager DarkOctave and Progress from existing so they will not interfere with game restart
-		GameObject g = GameObject.Find("ProgressManager");
-		if(g != null){
-			Destroy(g);
+		GameObject progressmanager = GameObject.Find("ProgressManager");
+		if(progressmanager != null){
+			Destroy(progressmanager);
 		}
-		GameObject f = GameObject.Find("DarkOctaveManager");
-		if(f != null){
-			Destroy(f);
+		GameObject darkoctavemanager = GameObject.Find("DarkOctaveManager");
+		if(darkoctavemanager != null){
+			Destroy(darkoctavemanager);
 		}
 	}
 	

@@ -17,19 +17,19 @@ public class DarkOctaveManager : MonoBehaviour {
 	{
 		// Relies on the DarkOctaveManager tag. On a scene reload the fresh copy finds the
 		// persistent one here; at most two tagged objects are expected.
-		GameObject[] G = GameObject.FindGameObjectsWithTag("DarkOctaveManager");
+		GameObject[] managers = GameObject.FindGameObjectsWithTag("DarkOctaveManager");
 
-		if(G.Length>1)
+		if(managers.Length>1)
 		{
 			// The instance that is not this one is the persistent one. It reapplies the saved
 			// deaths to the newly loaded scene before this duplicate is removed.
-			if(G[0].GetComponent<DarkOctaveManager>().Equals(this))
+			if(managers[0].GetComponent<DarkOctaveManager>().Equals(this))
 			{
-				G[1].GetComponent<DarkOctaveManager>().LoadOctavesFromEarlier();
+				managers[1].GetComponent<DarkOctaveManager>().LoadOctavesFromEarlier();
 			}
 			else
 			{
-				G[0].GetComponent<DarkOctaveManager>().LoadOctavesFromEarlier();
+				managers[0].GetComponent<DarkOctaveManager>().LoadOctavesFromEarlier();
 			}
 			
 			Destroy(this.gameObject);

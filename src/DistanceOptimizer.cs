@@ -21,7 +21,7 @@ public class DistanceOptimizer : MonoBehaviour {
 	void Update () {
 		if(lastupdate + updatetime < Time.time) {
 			
-			SkinnedMeshRenderer[] rens1 = this.gameObject.GetComponentsInChildren<SkinnedMeshRenderer>();
+			SkinnedMeshRenderer[] renderers = this.gameObject.GetComponentsInChildren<SkinnedMeshRenderer>();
 			CharacterMotor mover = this.gameObject.GetComponent<CharacterMotor>();
 			Enemy1 enemy = this.gameObject.GetComponent<Enemy1>();
 			AIPathFinder pathfinder = this.gameObject.GetComponent<AIPathFinder>();
@@ -30,8 +30,8 @@ public class DistanceOptimizer : MonoBehaviour {
 			
 			// Renderers, animation and motor are switched together by renderdistance.
 			if(IsOctaveWithinRadius(renderdistance)) {
-				foreach(Renderer ren1 in rens1) {
-					ren1.enabled = true;
+				foreach(Renderer ren in renderers) {
+					ren.enabled = true;
 					
 					animation.enabled = true;
 					manager.enabled = true;
@@ -40,8 +40,8 @@ public class DistanceOptimizer : MonoBehaviour {
 				}
 			}
 			else {
-				foreach(Renderer ren1 in rens1) {
-					ren1.enabled = false;
+				foreach(Renderer ren in renderers) {
+					ren.enabled = false;
 					
 					animation.enabled = false;
 					manager.enabled = false;

@@ -39,14 +39,14 @@ public class FloatingNotes : MonoBehaviour {
 
 		int amountnotes = status.GetAmountOfNotes ();
 
-		GameObject[] flaotingnotes = GameObject.FindGameObjectsWithTag ("FloatingNote");
-		for (int n = 0; n < flaotingnotes.Length; n++) {
+		GameObject[] floatingnotes = GameObject.FindGameObjectsWithTag ("FloatingNote");
+		for (int n = 0; n < floatingnotes.Length; n++) {
 			// Only the first amountnotes of the tagged notes stay visible.
 			if (n < amountnotes){
-				flaotingnotes[n].renderer.enabled = true;
+				floatingnotes[n].renderer.enabled = true;
 			}
 			else{
-				flaotingnotes[n].renderer.enabled = false;
+				floatingnotes[n].renderer.enabled = false;
 			}
 		}
 

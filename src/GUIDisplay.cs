@@ -112,13 +112,13 @@ public class GUIDisplay : MonoBehaviour {
 		
 		//DRAW NODES
 		
-		List<Node> nodesequenceint = recitalscript.nodesequence;
+		List<Node> nodesequence = recitalscript.nodesequence;
 		List<float> nodetimes = recitalscript.nodesequencetimes;
 		Vector2 startingpos = new Vector2(Screen.width/2-220, Screen.height);
 		// A note other than C–F keeps the previous key texture.
 		Texture nextnode = key1;
-		for(int i = 0; i < nodesequenceint.Count; i++){
-			Node curnode = nodesequenceint[i];
+		for(int i = 0; i < nodesequence.Count; i++){
+			Node curnode = nodesequence[i];
 			switch(curnode){
 			case Node.C: nextnode = key1;
 				break;

@@ -26,10 +26,10 @@ public class GiantClockWarningCircle : MonoBehaviour {
 				GameObject.Find("Octave").GetComponent<OctaveStatus>().Damage(octavedamage);
 			}
 			GameObject[] enemys = GameObject.FindGameObjectsWithTag("Enemy");
-			foreach(GameObject game in enemys){
-				Vector3 relativeposition = game.transform.position - this.transform.position;
+			foreach(GameObject enemy in enemys){
+				Vector3 relativeposition = enemy.transform.position - this.transform.position;
 				if(relativeposition.magnitude < exploderadius){
-					game.GetComponent<Enemy1>().Damage(enemydamage);
+					enemy.GetComponent<Enemy1>().Damage(enemydamage);
 				}
 			}
 			Destroy (gameObject.transform.gameObject);

@@ -34,9 +34,9 @@ public class LightSpell : MonoBehaviour {
 		// After duration runs out, the spawner is told before the light is removed, but only if
 		// Octave is found.
 		if (starttime + duration < Time.time) {
-			GameObject octavepar = GameObject.Find ("Octave");
-			if (octavepar != null){
-				octavepar.GetComponent<OctaveRecitalSpawner>().LightDestroyed();
+			GameObject octave = GameObject.Find ("Octave");
+			if (octave != null){
+				octave.GetComponent<OctaveRecitalSpawner>().LightDestroyed();
 				Destroy(gameObject);
 			}
 		}

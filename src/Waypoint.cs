@@ -39,8 +39,8 @@ public class Waypoint : MonoBehaviour {
 	/// </summary>
 	public bool CanSeeOctave(){
 	Vector3 octaveposition = GameObject.Find("Octave").transform.position;
-	Vector3 djirection = new Vector3(octaveposition.x - this.transform.position.x, octaveposition.y - this.transform.position.y, octaveposition.z - this.transform.position.z);
-	RaycastHit[] hit = Physics.RaycastAll(this.transform.position, djirection, djirection.magnitude );
+	Vector3 direction = new Vector3(octaveposition.x - this.transform.position.x, octaveposition.y - this.transform.position.y, octaveposition.z - this.transform.position.z);
+	RaycastHit[] hit = Physics.RaycastAll(this.transform.position, direction, direction.magnitude );
 		
 	int octohits = hit.Length;
 	for(int i = 0; i < hit.Length; i++){

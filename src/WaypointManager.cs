@@ -73,8 +73,8 @@ public class WaypointManager : MonoBehaviour {
 	/// </summary>
 	bool IsNextPathFinal(List<Path> candidatepaths){
 		Path lowestcostpath = GetLowestCostPath(candidatepaths);
-		GameObject fbwaypoint = lowestcostpath.GetWaypoints()[lowestcostpath.GetWaypoints().Count - 1];
-		if(fbwaypoint.GetComponent<Waypoint>().CanSeeOctave()){
+		GameObject lastwaypoint = lowestcostpath.GetWaypoints()[lowestcostpath.GetWaypoints().Count - 1];
+		if(lastwaypoint.GetComponent<Waypoint>().CanSeeOctave()){
 			return true;
 		}
 		return false;
@@ -88,9 +88,9 @@ public class WaypointManager : MonoBehaviour {
 	
 	Path lowestcostpath = GetLowestCostPath (candidatepaths);
 	candidatepaths.Remove (lowestcostpath);
-	GameObject fbwaypoint = lowestcostpath.GetWaypoints () [lowestcostpath.GetWaypoints ().Count - 1];
-	Waypoint waypointscript = fbwaypoint.GetComponent<Waypoint> ();
-	exploredset.Add (fbwaypoint);
+	GameObject lastwaypoint = lowestcostpath.GetWaypoints () [lowestcostpath.GetWaypoints ().Count - 1];
+	Waypoint waypointscript = lastwaypoint.GetComponent<Waypoint> ();
+	exploredset.Add (lastwaypoint);
 		
 	List<GameObject> wplinks = waypointscript.linkedwaypoints.GetAllLinkedWaypoints ();
 	for(int i = 0; i < wplinks.Count; i++){
@@ -169,17 +169,17 @@ public class WaypointManager : MonoBehaviour {
 					Vector3 wp2pos = allwaypoints[j].transform.position;
 					Vector3 relative = new Vector3(wp2pos.x-wp1pos.x, wp2pos.y-wp1pos.y, wp2pos.z-wp1pos.z);
 					RaycastHit[] hit = Physics.RaycastAll(wp1pos, relative, relative.magnitude);
-					int j1 = hit.Length;
+					int nothits = hit.Length;
 					for(int k = 0; k < hit.Length; k++){
 						if(hit[k].transform.tag.Equals("Enemy")){
-							j1--;
+							nothits--;
 						}
 						
 					}
 					int sectiondiff = Mathf.Abs(allwaypoints[i].GetComponent<Waypoint>().section - allwaypoints[j].GetComponent<Waypoint>().section);
 					// Links need a clear ray and sections at most 1 apart, e.g. section 3 links to
 					// 2, 3 and 4 but never 5.
-					if(j1 == 0 && sectiondiff < 2){
+					if(nothits == 0 && sectiondiff < 2){
 						allwaypoints[i].GetComponent<Waypoint>().linkedwaypoints.AddWaypoint(allwaypoints[j], relative.magnitude);
 					}
 				}
