@@ -10,10 +10,8 @@ public class AIRayCaster : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Casts 10 units along world +Z from this position every frame.
-		Vector3 forward = new Vector3(0,0,5);
-
 		RaycastHit[] hits;
-		Vector3 forward2 = new Vector3(0,0,5);
-		hits = Physics.RaycastAll(this.transform.position, forward2, 10);
+		Vector3 forward = new Vector3(0,0,5);
+		hits = Physics.RaycastAll(this.transform.position, forward, 10);
 	}
 }

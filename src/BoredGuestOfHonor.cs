@@ -201,7 +201,7 @@ public class BoredGuestOfHonor : MonoBehaviour {
 			// Enemies whose motor is disabled, for example by distance switching, are not pulled.
 			if(charactermotor.enabled) {
 				Debug.Log("Before: " + enemy.GetComponent<CharacterMotor>().inputMoveDirection);
-				charactermotor.inputMoveDirection = charactermotor.GetComponent<CharacterMotor>().inputMoveDirection  + force2;
+				charactermotor.inputMoveDirection = charactermotor.inputMoveDirection + force2;
 				Debug.Log("After: " + enemy.GetComponent<CharacterMotor>().inputMoveDirection);
 			}
 		}

@@ -33,7 +33,7 @@ public class BoredGuestOfHonorTrigger : MonoBehaviour {
 			}
 			
 			// The wall is placed at a fixed world position.
-			GameObject newdefwall = (GameObject)Instantiate(wall,new Vector3(309, 40, 128),Quaternion.identity);
+			Instantiate(wall,new Vector3(309, 40, 128),Quaternion.identity);
 			GameObject boss = GameObject.FindGameObjectWithTag("BoredGuestOfHonor");
 			boss.GetComponent<BoredGuestOfHonor>().ActivateBossFight();
 			Destroy (this.gameObject);

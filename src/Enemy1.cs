@@ -352,7 +352,7 @@ using System.Collections.Generic;
 			// A petrified enemy shatters on any positive damage, whatever its HP. Zero damage
 			// falls through to the checks below.
 			if(isPetrified && damage>0) {
-				GameObject splinterobject=(GameObject) Instantiate(splinters,transform.position,transform.rotation);
+				Instantiate(splinters,transform.position,transform.rotation);
 				Instantiate(glassBreakSource,transform.position,Quaternion.identity);
 				Destroy(gameObject);
 			} else if(HP-damage<=0) {

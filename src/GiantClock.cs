@@ -107,7 +107,7 @@ public class GiantClock : MonoBehaviour {
 				&& !hits[i].transform.tag.Equals("Octave") ) {
 				Debug.Log("Collided with "+hits[i].transform.name+" at the distance "+hits[i].distance);
 				Debug.Log(hits[i].transform.position);
-				GameObject circle=(GameObject) Instantiate(bighandwarningcircle,hits[i].point,Quaternion.identity);
+				Instantiate(bighandwarningcircle,hits[i].point,Quaternion.identity);
 				hitpoint=hits[i].point;
 				break;
 			}

@@ -32,7 +32,7 @@ public class GiantClockWarningCircle : MonoBehaviour {
 					enemy.GetComponent<Enemy1>().Damage(enemydamage);
 				}
 			}
-			Destroy (gameObject.transform.gameObject);
+			Destroy (gameObject);
 				
 		}
 	

@@ -149,7 +149,7 @@ public class OctaveRecitalSpawner : MonoBehaviour {
 		if (bestdist < absorbrange)
 		{
 			//Step 2: instantiate vacuum with this enemy.
-			GameObject vac = (GameObject)Instantiate(absorbseeker, closest.transform.position, Quaternion.identity);
+			Instantiate(absorbseeker, closest.transform.position, Quaternion.identity);
 			//Step 3: Delete enemy
 			Destroy(closest);
 		}
@@ -169,13 +169,13 @@ public class OctaveRecitalSpawner : MonoBehaviour {
 		}
 		
 		gotlight = true;
-		GameObject spawnedobject = (GameObject)Instantiate(mylight, transform.position, Quaternion.identity);
+		Instantiate(mylight, transform.position, Quaternion.identity);
 	}
 	
 	private void SpawnLullaby()
 	{
-		GameObject spawnedobject = (GameObject)Instantiate(lullaby, transform.position, Quaternion.identity);
-		GameObject explosion = (GameObject)Instantiate(lullabyexplosion, transform.position, Quaternion.identity);
+		Instantiate(lullaby, transform.position, Quaternion.identity);
+		Instantiate(lullabyexplosion, transform.position, Quaternion.identity);
 	}
 	
 	private void SpawnLinearSpell(string name, Vector3 target, int flyspeed)

@@ -18,7 +18,7 @@ public class SphereSpawner : MonoBehaviour {
 		if(lastspawn + timebetweenspawns < Time.time){
 			// The integer overload of Random.Range excludes its maximum, so x is a whole number
 			// from -6 to 5.
-			Object.Instantiate(sphere, new Vector3(Random.Range(-6, 6), 40, 40), Quaternion.Euler(Vector3.zero));
+			Object.Instantiate(sphere, new Vector3(Random.Range(-6, 6), 40, 40), Quaternion.identity);
 			lastspawn = Time.time;
 		}
 	}

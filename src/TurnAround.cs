@@ -19,13 +19,13 @@ using UnityEngine;
 	
 	// With no input, the character faces straight ahead.
 	if (h == 0 && v == 0)
-		transform.localEulerAngles = new Vector3(0,0,0);
+		transform.localEulerAngles = Vector3.zero;
 	else if (v > 0)
 		{
 		if (h < 0)
 			transform.localEulerAngles = new Vector3(0,-45,0);
 		else if (h == 0)
-			transform.localEulerAngles = new Vector3(0,0,0);
+			transform.localEulerAngles = Vector3.zero;
 		else
 			transform.localEulerAngles = new Vector3(0,45,0);
 		}

@@ -20,7 +20,6 @@ public class Waypoint : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		GameObject octgameobject = GameObject.Find ("Octave");
 		// Refreshed every frame because the path search reads it as its heuristic, and Octave
 		// moves.
 		CalculateDistanceToOctave ();

@@ -64,8 +64,7 @@ public class WaypointManager : MonoBehaviour {
 			count++;
 		}
 		
-		List<GameObject> blank = new List<GameObject>();
-		return blank;
+		return new List<GameObject>();
 	}
 
 	/// <summary>
