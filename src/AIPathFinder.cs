@@ -39,7 +39,7 @@ public class AIPathFinder : MonoBehaviour {
 	public bool MoveTowardsOctave(float movementspeed) {
 		bool foundpath= false;
 		
-		CharacterMotor mummymovement = this.gameObject.GetComponent<CharacterMotor>();
+		CharacterMotor motor = this.gameObject.GetComponent<CharacterMotor>();
 		if(DirectLineToOctave()) {
 			Vector3 pos = GameObject.Find("Octave").transform.position;
 			// Full 3D direction scaled to movementspeed.
@@ -52,7 +52,7 @@ public class AIPathFinder : MonoBehaviour {
 			
 			octavepositionvector *= movementspeed;
 			
-			mummymovement.inputMoveDirection = octavepositionvector;
+			motor.inputMoveDirection = octavepositionvector;
 			foundpath = true;
 		}
 		else if(lastpathupdate + updatepathtime < Time.time) {
@@ -75,7 +75,7 @@ public class AIPathFinder : MonoBehaviour {
 				
 				nextwaypointposition *= movementspeed;
 				
-				mummymovement.inputMoveDirection = nextwaypointposition;
+				motor.inputMoveDirection = nextwaypointposition;
 				foundpath = false;
 			}
 			else {
@@ -86,11 +86,11 @@ public class AIPathFinder : MonoBehaviour {
 		}
 		else {
 			if(lastfoundpath.Count>0) {
-				Vector3 nextwaypointjunk = new Vector3(	lastfoundpath[0].transform.position.x - this.transform.position.x,
+				Vector3 nextwaypointoffset = new Vector3(	lastfoundpath[0].transform.position.x - this.transform.position.x,
 					                                                      	 0,
 					                                                      	 lastfoundpath[0].transform.position.z - this.transform.position.z);
 				// Reaching is measured on the horizontal plane only.
-				if(nextwaypointjunk.magnitude < waypointradiusproceed) {
+				if(nextwaypointoffset.magnitude < waypointradiusproceed) {
 					lastfoundpath.RemoveAt(0);//remove it from the path but don't change the upadte time, lets get there as fast as possible!
 				}
 				
@@ -103,16 +103,16 @@ public class AIPathFinder : MonoBehaviour {
 					
 					nextwaypointposition *= movementspeed;
 					
-					mummymovement.inputMoveDirection = nextwaypointposition;
+					motor.inputMoveDirection = nextwaypointposition;
 					foundpath = false;
 				}
 				else {
-					mummymovement.inputMoveDirection = Vector3.zero;
+					motor.inputMoveDirection = Vector3.zero;
 					foundpath = true;
 				}
 			}
 			else {
-				mummymovement.inputMoveDirection = Vector3.zero;
+				motor.inputMoveDirection = Vector3.zero;
 				foundpath = true;
 			}
 		}
@@ -172,8 +172,8 @@ public class AIPathFinder : MonoBehaviour {
 	
 	internal void DontMove ()
 	{
-		CharacterMotor mummymovement = this.gameObject.GetComponent<CharacterMotor>();
+		CharacterMotor motor = this.gameObject.GetComponent<CharacterMotor>();
 	
-		mummymovement.inputMoveDirection = Vector3.zero;
+		motor.inputMoveDirection = Vector3.zero;
 	}
 }
